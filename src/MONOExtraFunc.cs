@@ -1,0 +1,12 @@
+using UnityEngine;
+public static class MONOExtraFunc  {
+
+    /// <summary>
+    /// Extension on Transform; the path is relative to it, and a missing child makes GetComponent
+    /// throw.
+    /// </summary>
+    public static T findCompontInChild<T>(this Transform transform, string path) {
+        var temp = transform.Find(path);
+        return temp.GetComponent<T>();
+    } 
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class ScreenAdaptation : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+        float playerHeight = 1370;
+        float playerWidth = 768;
+
+        float deviceWidth = 0;
+        float deviceHeight = 0;
+
+        float playerScale = 0;
+
+        //当前设备的高宽
+        deviceWidth = Screen.width;
+        deviceHeight = Screen.height;
+
+        //当前屏幕上宽高比例
+        float desity = playerHeight / playerWidth;
+
+        float dScale = deviceWidth / deviceHeight;
+
+        
+        // e.g. a 1080x1920 screen gives 0.5625 < 1.78, so playerScale ≈ 3.17 and width is matched.
+        if (dScale < desity)
+        {
+            playerScale = desity / dScale;
+        }
+
+        CanvasScaler canvasScaler = transform.GetComponent<CanvasScaler>();
+        // Only zero versus nonzero matters here.
+        if (playerScale == 0)
+        { 
+            //高度自适应
+            canvasScaler.matchWidthOrHeight = 1;
+        }
+        else
+        {
+            //宽度自适应
+            canvasScaler.matchWidthOrHeight = 0;
+        }
+    }
+}
