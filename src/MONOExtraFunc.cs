@@ -9,4 +9,11 @@ public static class MONOExtraFunc  {
         var temp = transform.Find(path);
         return temp.GetComponent<T>();
     } 
+
+    /// <summary>
+    /// Whether the transform's game object carries a component of type T.
+    /// </summary>
+    public static bool HasComponent<T>(this Transform transform) where T : Component {
+        return transform.GetComponent<T>() != null;
+    }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace ZendaRa
 {
-    public class XJEventManager
+    public class XJEventManager : Singleton<XJEventManager>
     {
         private Dictionary<string, EventHandler> xjEventDictionary;
 
@@ -38,11 +38,11 @@ namespace ZendaRa
             }
         }
 
-        public void PostNotification(string eventName, object sender, EventArgs args)
+        public void PostNotification(string eventName, object sender, EventArgs args = null)
         {
             if (xjEventDictionary.ContainsKey(eventName))
             {
-                xjEventDictionary[eventName](sender, args);
+                xjEventDictionary[eventName]?.Invoke(sender, args);
             }
             else
             {

@@ -296,6 +296,12 @@ namespace ZendaRa.StrategyGameKit
             characterPartController = GetComponent<CharacterPartController>();
             InitMovement();
 
+            ai = GetComponent<AI>();
+            if (ai != null)
+            {
+                ai.Init(this);
+            }
+
             // With no BaseInput on this object, a scene-wide one is used, and it may be shared
             // with other characters.
             input = GetComponent<BaseInput>();

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ZendaRa
+{
+    public class ClaimTimerHelper : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace ZendaRa
+{
+    [Serializable]
+    public class ClaimTimerObject
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ZendaRa
+{
+    [Serializable]
+    public class FontConfig
+    {
+        public void Init()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ZendaRa.StrategyGameKit
+{
+    public class BaseInput : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,125 @@
+// Stand-in for the game's time server (used when ZendaRaFramework.useServerTime is on): a small
+// HTTP server on 127.0.0.1 answering every GET with the JSON of WebDataModel.TimestampModel.
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+/// <summary>
+/// The time server stand-in (not Unity API). Every GET is answered
+/// {"status":true,"time":N}, N being the whole seconds from the zero point to DateTime.Now, the
+/// same reckoning the game uses when it has no server (DateTime.Now - TimeManager.TimeZeroPoint).
+/// The game reaches it through the setting GAME_TIME_SERVER_URL (see ConfiguredUrl).
+/// </summary>
+public static class TimeServerStandIn
+{
+    /// <summary> Environment variable naming the time server's address. </summary>
+    public const string UrlSetting = "GAME_TIME_SERVER_URL";
+
+    /// <summary> Port of the address used when the setting is not given. </summary>
+    public const int DefaultPort = 8765;
+
+    private static HttpListener listener;
+    private static string url;
+    private static DateTime zeroPoint;
+
+    /// <summary>
+    /// The address the game asks for the time: the GAME_TIME_SERVER_URL setting, or
+    /// http://127.0.0.1:8765/time.
+    /// </summary>
+    public static string ConfiguredUrl
+    {
+        get
+        {
+            string value = Environment.GetEnvironmentVariable(UrlSetting);
+            return string.IsNullOrEmpty(value) ? "http://127.0.0.1:" + DefaultPort + "/time" : value;
+        }
+    }
+
+    /// <summary> The address of the running server, or null. </summary>
+    public static string Url
+    {
+        get { return url; }
+    }
+
+    /// <summary>
+    /// Starts the server on 127.0.0.1 (port 0: a free port) and returns its address
+    /// "http://127.0.0.1:PORT/time". zero is the time zero point (default 1970-01-01, unspecified
+    /// kind, like DateTime.Now's reckoning). A running server is stopped first.
+    /// </summary>
+    public static string Start(int port = 0, DateTime? zero = null)
+    {
+        Stop();
+        if (port == 0)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+        }
+        zeroPoint = zero ?? new DateTime(1970, 1, 1);
+        var l = new HttpListener();
+        l.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        l.Start();
+        listener = l;
+        url = "http://127.0.0.1:" + port + "/time";
+        var thread = new Thread(() => Serve(l));
+        thread.IsBackground = true;
+        thread.Start();
+        return url;
+    }
+
+    /// <summary> Stops the server if it runs. </summary>
+    public static void Stop()
+    {
+        if (listener != null)
+        {
+            listener.Close();
+            listener = null;
+            url = null;
+        }
+    }
+
+    /// <summary> The seconds the server answers now. </summary>
+    public static long Now
+    {
+        get { return (long)(DateTime.Now - zeroPoint).TotalSeconds; }
+    }
+
+    private static void Serve(HttpListener l)
+    {
+        while (l.IsListening)
+        {
+            HttpListenerContext context;
+            try
+            {
+                context = l.GetContext();
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            try
+            {
+                HttpListenerResponse response = context.Response;
+                if (context.Request.HttpMethod == "GET")
+                {
+                    byte[] body = Encoding.UTF8.GetBytes("{\"status\":true,\"time\":" + Now + "}");
+                    response.StatusCode = 200;
+                    response.ContentType = "application/json";
+                    response.ContentLength64 = body.Length;
+                    response.OutputStream.Write(body, 0, body.Length);
+                }
+                else
+                {
+                    response.StatusCode = 405;
+                }
+                response.Close();
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,902 @@
+// Stand-in for Unity's smaller modules: animation, audio, sprites and rendering, GL and Gizmos, Android JNI, remote settings, social platform and WWW.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine
+{
+    public struct AnimatorStateInfo
+    {
+        private readonly string m_Name;
+        private readonly float m_NormalizedTime;
+
+        internal AnimatorStateInfo(string name, float normalizedTime)
+        {
+            m_Name = name;
+            m_NormalizedTime = normalizedTime;
+        }
+
+        public float normalizedTime
+        {
+            get { return m_NormalizedTime; }
+        }
+
+        /// <summary>Every state lasts one second.</summary>
+        public float length
+        {
+            get { return 1f; }
+        }
+
+        public float speed
+        {
+            get { return 1f; }
+        }
+
+        public bool loop
+        {
+            get { return false; }
+        }
+
+        public int shortNameHash
+        {
+            get { return Animator.StringToHash(m_Name ?? ""); }
+        }
+
+        public bool IsName(string name)
+        {
+            return m_Name != null && (name == m_Name || name == "Base Layer." + m_Name);
+        }
+    }
+
+    /// <summary>
+    /// Plays named states with no clips: a state's normalizedTime grows by one a second of scaled
+    /// time (times speed) since it was played. Parameters are only stored.
+    /// </summary>
+    public class Animator : Behaviour
+    {
+        private string m_State;
+        private float m_StartTime;
+        private float m_StartNormalized;
+        private float m_Speed = 1f;
+        private readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
+
+        public float speed
+        {
+            get { return m_Speed; }
+            set
+            {
+                m_StartNormalized = CurrentNormalizedTime();
+                m_StartTime = Time.time;
+                m_Speed = value;
+            }
+        }
+
+        public static int StringToHash(string name)
+        {
+            int hash = 17;
+            foreach (char c in name)
+            {
+                hash = hash * 31 + c;
+            }
+            return hash;
+        }
+
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+            m_State = stateName;
+            m_StartTime = Time.time;
+            m_StartNormalized = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
+        }
+
+        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+            Play(stateName, layer, normalizedTime);
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo(m_State, CurrentNormalizedTime());
+        }
+
+        public void SetTrigger(string name)
+        {
+            m_Parameters[name] = true;
+        }
+
+        public void ResetTrigger(string name)
+        {
+            m_Parameters.Remove(name);
+        }
+
+        public void SetBool(string name, bool value)
+        {
+            m_Parameters[name] = value;
+        }
+
+        public bool GetBool(string name)
+        {
+            object v;
+            return m_Parameters.TryGetValue(name, out v) && v is bool && (bool)v;
+        }
+
+        public void SetInteger(string name, int value)
+        {
+            m_Parameters[name] = value;
+        }
+
+        public int GetInteger(string name)
+        {
+            object v;
+            return m_Parameters.TryGetValue(name, out v) && v is int ? (int)v : 0;
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            m_Parameters[name] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            object v;
+            return m_Parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f;
+        }
+
+        private float CurrentNormalizedTime()
+        {
+            if (m_State == null)
+            {
+                return 0f;
+            }
+            return m_StartNormalized + (Time.time - m_StartTime) * m_Speed;
+        }
+    }
+
+    /// <summary>A placeholder clip: a name and a length of one second.</summary>
+    public class AudioClip : Object
+    {
+        public float length
+        {
+            get { return 1f; }
+        }
+    }
+
+    /// <summary>
+    /// Plays placeholder clips: each play that is not muted prints "[Audio] play &lt;clip name&gt;".
+    /// A clip keeps playing for its length (in real time) unless it loops.
+    /// </summary>
+    public class AudioSource : Behaviour
+    {
+        private bool m_Playing;
+        private bool m_Paused;
+        private float m_PlayStart;
+
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool mute { get; set; }
+        public bool playOnAwake { get; set; } = true;
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (!m_Playing || m_Paused || clip == null)
+                {
+                    return false;
+                }
+                return loop || Time.unscaledTime - m_PlayStart < clip.length;
+            }
+        }
+
+        public void Play()
+        {
+            if (clip == null)
+            {
+                return;
+            }
+            m_Playing = true;
+            m_Paused = false;
+            m_PlayStart = Time.unscaledTime;
+            Announce(clip);
+        }
+
+        public void PlayOneShot(AudioClip oneShot)
+        {
+            PlayOneShot(oneShot, 1f);
+        }
+
+        public void PlayOneShot(AudioClip oneShot, float volumeScale)
+        {
+            if (oneShot != null)
+            {
+                Announce(oneShot);
+            }
+        }
+
+        public void Stop()
+        {
+            m_Playing = false;
+            m_Paused = false;
+        }
+
+        public void Pause()
+        {
+            m_Paused = true;
+        }
+
+        public void UnPause()
+        {
+            m_Paused = false;
+        }
+
+        private void Announce(AudioClip played)
+        {
+            if (!mute)
+            {
+                Console.WriteLine("[Audio] play " + played.name);
+            }
+        }
+
+        private void OnEnable()
+        {
+            if (playOnAwake && clip != null)
+            {
+                Play();
+            }
+        }
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume = 1f;
+        public static bool pause;
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D()
+        {
+        }
+
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; set; }
+        public Rect rect { get; set; }
+        public float pixelsPerUnit { get; set; } = 100f;
+    }
+
+    public class Font : Object
+    {
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name)
+        {
+            Shader shader = new Shader();
+            shader.name = name;
+            return shader;
+        }
+    }
+
+    /// <summary>Stores its properties; drawing with it does nothing.</summary>
+    public class Material : Object
+    {
+        private readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
+
+        public Material()
+        {
+        }
+
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+            name = shader != null ? shader.name : "";
+        }
+
+        public Material(Material source)
+        {
+            shader = source.shader;
+            color = source.color;
+            mainTexture = source.mainTexture;
+            name = source.name;
+            foreach (KeyValuePair<string, float> pair in source.m_Floats)
+            {
+                m_Floats[pair.Key] = pair.Value;
+            }
+        }
+
+        public Shader shader { get; set; }
+        public Color color { get; set; } = Color.white;
+        public Texture mainTexture { get; set; }
+
+        public int passCount
+        {
+            get { return 1; }
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            m_Floats[name] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            float v;
+            return m_Floats.TryGetValue(name, out v) ? v : 0f;
+        }
+
+        public bool SetPass(int pass)
+        {
+            return true;
+        }
+    }
+
+    public class Renderer : Component
+    {
+        private bool m_Enabled = true;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set { m_Enabled = value; }
+        }
+
+        public bool isVisible
+        {
+            get { return m_Enabled && gameObject.activeInHierarchy; }
+        }
+
+        public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public Material material { get; set; }
+
+        public Material sharedMaterial
+        {
+            get { return material; }
+            set { material = value; }
+        }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        public bool flipX { get; set; }
+        public bool flipY { get; set; }
+    }
+
+    /// <summary>Immediate-mode drawing: every call does nothing.</summary>
+    public static class GL
+    {
+        public const int LINES = 1;
+        public const int TRIANGLES = 4;
+        public const int QUADS = 7;
+
+        public static void Begin(int mode)
+        {
+        }
+
+        public static void End()
+        {
+        }
+
+        public static void Vertex(Vector3 v)
+        {
+        }
+
+        public static void Vertex3(float x, float y, float z)
+        {
+        }
+
+        public static void TexCoord(Vector3 v)
+        {
+        }
+
+        public static void TexCoord2(float x, float y)
+        {
+        }
+
+        public static void TexCoord3(float x, float y, float z)
+        {
+        }
+
+        public static void Color(Color c)
+        {
+        }
+
+        public static void PushMatrix()
+        {
+        }
+
+        public static void PopMatrix()
+        {
+        }
+
+        public static void LoadOrtho()
+        {
+        }
+
+        public static void LoadIdentity()
+        {
+        }
+    }
+
+    /// <summary>Editor drawing: keeps color and matrix, draws nothing.</summary>
+    public static class Gizmos
+    {
+        public static Color color = UnityEngine.Color.white;
+        public static Matrix4x4 matrix = Matrix4x4.identity;
+
+        public static void DrawLine(Vector3 from, Vector3 to)
+        {
+        }
+
+        public static void DrawRay(Vector3 from, Vector3 direction)
+        {
+        }
+
+        public static void DrawSphere(Vector3 center, float radius)
+        {
+        }
+
+        public static void DrawWireSphere(Vector3 center, float radius)
+        {
+        }
+
+        public static void DrawCube(Vector3 center, Vector3 size)
+        {
+        }
+
+        public static void DrawWireCube(Vector3 center, Vector3 size)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A Java object reached through JNI. Nothing runs: creations, calls and writes print an
+    /// "[Android] ..." line describing them; reads return defaults, or new objects named after
+    /// where they came from.
+    /// </summary>
+    public class AndroidJavaObject : IDisposable
+    {
+        private readonly string m_ClassName;
+        private readonly string m_Description;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            m_ClassName = className;
+            if (className == "java.lang.String" && args != null && args.Length == 1)
+            {
+                // A Java string stands for its text, and making one is not worth a line.
+                m_Description = Describe(args[0]);
+                return;
+            }
+            m_Description = className + "(" + DescribeAll(args) + ")";
+            Print("new " + m_Description);
+        }
+
+        /// <summary>For classes and objects that come from a field or a call: nothing is printed.</summary>
+        internal AndroidJavaObject(string className, string description, bool unprinted)
+        {
+            m_ClassName = className;
+            m_Description = description;
+        }
+
+        internal string Description
+        {
+            get { return m_Description; }
+        }
+
+        public void Call(string methodName, params object[] args)
+        {
+            Print(m_Description + "." + methodName + "(" + DescribeAll(args) + ")");
+        }
+
+        public T Call<T>(string methodName, params object[] args)
+        {
+            string call = m_Description + "." + methodName + "(" + DescribeAll(args) + ")";
+            Print(call);
+            return Result<T>(m_Description + "." + methodName + "()");
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+            Print(m_ClassName + "." + methodName + "(" + DescribeAll(args) + ")");
+        }
+
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            Print(m_ClassName + "." + methodName + "(" + DescribeAll(args) + ")");
+            return Result<T>(m_ClassName + "." + methodName + "()");
+        }
+
+        public T Get<T>(string fieldName)
+        {
+            return Result<T>(m_Description + "." + fieldName);
+        }
+
+        public void Set<T>(string fieldName, T value)
+        {
+            Print(m_Description + "." + fieldName + " = " + Describe(value));
+        }
+
+        public T GetStatic<T>(string fieldName)
+        {
+            return Result<T>(m_ClassName + "." + fieldName);
+        }
+
+        public void SetStatic<T>(string fieldName, T value)
+        {
+            Print(m_ClassName + "." + fieldName + " = " + Describe(value));
+        }
+
+        public void Dispose()
+        {
+        }
+
+        private static T Result<T>(string description)
+        {
+            if (typeof(T) == typeof(AndroidJavaObject))
+            {
+                return (T)(object)new AndroidJavaObject(description, description, true);
+            }
+            if (typeof(T) == typeof(string))
+            {
+                return (T)(object)"";
+            }
+            return default(T);
+        }
+
+        private static void Print(string line)
+        {
+            Console.WriteLine("[Android] " + line);
+        }
+
+        private static string DescribeAll(object[] args)
+        {
+            if (args == null)
+            {
+                return "";
+            }
+            return string.Join(", ", args.Select(Describe));
+        }
+
+        private static string Describe(object arg)
+        {
+            if (arg == null)
+            {
+                return "null";
+            }
+            AndroidJavaObject obj = arg as AndroidJavaObject;
+            if (obj != null)
+            {
+                return obj.m_Description;
+            }
+            if (arg is string)
+            {
+                return "\"" + arg + "\"";
+            }
+            if (arg is IFormattable)
+            {
+                return ((IFormattable)arg).ToString(null, CultureInfo.InvariantCulture);
+            }
+            return arg.ToString();
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className, className, true)
+        {
+        }
+    }
+
+    /// <summary>No server: never updates, every key answers its default.</summary>
+    public static class RemoteSettings
+    {
+        public delegate void UpdatedEventHandler();
+
+        public static event UpdatedEventHandler Updated;
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            return defaultValue;
+        }
+
+        public static bool GetBool(string key, bool defaultValue = false)
+        {
+            return defaultValue;
+        }
+
+        public static float GetFloat(string key, float defaultValue = 0f)
+        {
+            return defaultValue;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            return defaultValue;
+        }
+
+        public static bool HasKey(string key)
+        {
+            return false;
+        }
+
+        public static void ForceUpdate()
+        {
+        }
+    }
+
+    /// <summary>The social platform front; Active starts as a local platform and may be replaced.</summary>
+    public static class Social
+    {
+        private static ISocialPlatform s_Active;
+
+        public static ISocialPlatform Active
+        {
+            get
+            {
+                if (s_Active == null)
+                {
+                    s_Active = new LocalSocialPlatform();
+                }
+                return s_Active;
+            }
+            set { s_Active = value; }
+        }
+
+        public static ILocalUser localUser
+        {
+            get { return Active.localUser; }
+        }
+
+        public static void ReportScore(long score, string board, Action<bool> callback)
+        {
+            Active.ReportScore(score, board, callback);
+        }
+
+        public static void ShowLeaderboardUI()
+        {
+            Active.ShowLeaderboardUI();
+        }
+    }
+
+    /// <summary>
+    /// An HTTP GET made for real in the background. Yield it from a coroutine to wait until it
+    /// is done.
+    /// </summary>
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        private static readonly HttpClient s_Client = new HttpClient();
+
+        private readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
+        private volatile bool m_Done;
+        private byte[] m_Bytes = new byte[0];
+        private string m_Error;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            Task.Run(() => Fetch(url));
+        }
+
+        public string url { get; private set; }
+
+        public bool isDone
+        {
+            get { return m_Done; }
+        }
+
+        public float progress
+        {
+            get { return m_Done ? 1f : 0f; }
+        }
+
+        public string error
+        {
+            get { return m_Done ? m_Error : null; }
+        }
+
+        public byte[] bytes
+        {
+            get { return m_Done ? m_Bytes : new byte[0]; }
+        }
+
+        public string text
+        {
+            get { return m_Done ? Encoding.UTF8.GetString(m_Bytes) : ""; }
+        }
+
+        public override bool keepWaiting
+        {
+            get { return !m_Done; }
+        }
+
+        public void Dispose()
+        {
+            if (!m_Done)
+            {
+                m_Cancel.Cancel();
+            }
+        }
+
+        /// <summary>Form-style escaping: spaces become '+', other reserved characters %xx.</summary>
+        public static string EscapeURL(string s)
+        {
+            return System.Web.HttpUtility.UrlEncode(s, Encoding.UTF8);
+        }
+
+        public static string UnEscapeURL(string s)
+        {
+            return System.Web.HttpUtility.UrlDecode(s, Encoding.UTF8);
+        }
+
+        private async Task Fetch(string address)
+        {
+            try
+            {
+                using (HttpResponseMessage response = await s_Client.GetAsync(address, m_Cancel.Token))
+                {
+                    m_Bytes = await response.Content.ReadAsByteArrayAsync(m_Cancel.Token);
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                m_Error = e is OperationCanceledException ? "Aborted" : e.Message;
+            }
+            m_Done = true;
+        }
+    }
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface IUserProfile
+    {
+        string userName { get; }
+        string id { get; }
+    }
+
+    public interface ILocalUser : IUserProfile
+    {
+        bool authenticated { get; }
+
+        void Authenticate(Action<bool> callback);
+
+        void Authenticate(Action<bool, string> callback);
+    }
+
+    public interface ISocialPlatform
+    {
+        ILocalUser localUser { get; }
+
+        void Authenticate(ILocalUser user, Action<bool> callback);
+
+        void ReportScore(long score, string board, Action<bool> callback);
+
+        void ShowLeaderboardUI();
+    }
+
+    /// <summary>
+    /// The default platform: the local user signs in at once; reported scores are kept, best per
+    /// board; the leaderboard UI prints them.
+    /// </summary>
+    public class LocalSocialPlatform : ISocialPlatform
+    {
+        private readonly LocalUser m_User;
+        private readonly Dictionary<string, long> m_Scores = new Dictionary<string, long>();
+
+        public LocalSocialPlatform()
+        {
+            m_User = new LocalUser(this);
+        }
+
+        public ILocalUser localUser
+        {
+            get { return m_User; }
+        }
+
+        public void Authenticate(ILocalUser user, Action<bool> callback)
+        {
+            m_User.authenticated = true;
+            if (callback != null)
+            {
+                callback(true);
+            }
+        }
+
+        public void ReportScore(long score, string board, Action<bool> callback)
+        {
+            bool ok = m_User.authenticated;
+            if (ok)
+            {
+                long best;
+                if (!m_Scores.TryGetValue(board ?? "", out best) || score > best)
+                {
+                    m_Scores[board ?? ""] = score;
+                }
+                Console.WriteLine("[Social] report score " + score + " to " + board);
+            }
+            if (callback != null)
+            {
+                callback(ok);
+            }
+        }
+
+        public void ShowLeaderboardUI()
+        {
+            string scores = string.Join(", ", m_Scores.Select(p => p.Key + ": " + p.Value));
+            Console.WriteLine("[Social] show leaderboard " + scores);
+        }
+
+        public long GetScore(string board)
+        {
+            long score;
+            return m_Scores.TryGetValue(board ?? "", out score) ? score : 0;
+        }
+
+        private class LocalUser : ILocalUser
+        {
+            private readonly LocalSocialPlatform m_Platform;
+
+            public LocalUser(LocalSocialPlatform platform)
+            {
+                m_Platform = platform;
+            }
+
+            public string userName
+            {
+                get { return "Local Player"; }
+            }
+
+            public string id
+            {
+                get { return "local"; }
+            }
+
+            public bool authenticated { get; set; }
+
+            public void Authenticate(Action<bool> callback)
+            {
+                m_Platform.Authenticate(this, callback);
+            }
+
+            public void Authenticate(Action<bool, string> callback)
+            {
+                m_Platform.Authenticate(this, ok =>
+                {
+                    if (callback != null)
+                    {
+                        callback(ok, ok ? null : "not signed in");
+                    }
+                });
+            }
+        }
+    }
+}
