@@ -9,6 +9,8 @@ public static class Host
 {
     public static void Start()
     {
+        // Unity loads the game's scripts before the first scene.
+        System.Reflection.Assembly.Load("Game");
         Engine.Start("StartScene");
         Engine.Step();
     }

@@ -1,4 +1,5 @@
-// Test helper: each test starts the game afresh with its own data folder.
+// Test helper: each test starts the game afresh with its own data folder and drives it through
+// the host's commands.
 using System;
 using System.IO;
 using UnityEngine;
@@ -24,5 +25,28 @@ public static class Play
         T asset = Resources.Load<T>(path);
         asset.Init();
         return asset;
+    }
+
+    // Runs the host's commands, one a line.
+    public static void Do(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Host.Command(command);
+        }
+    }
+
+    // Starts the game on the data folder given (a new one by default) and goes to the home screen.
+    public static void Home(string dataDir = null)
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir ?? FreshData());
+        Host.Start();
+        Do("wait 1", "click startgameButton", "wait 4");
+    }
+
+    // The text of the active Text whose path ends with the given path.
+    public static string Text(string path)
+    {
+        return Host.Find<UnityEngine.UI.Text>(path)?.text;
     }
 }

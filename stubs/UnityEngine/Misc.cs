@@ -695,18 +695,28 @@ namespace UnityEngine
         private volatile bool m_Done;
         private byte[] m_Bytes = new byte[0];
         private string m_Error;
+        private readonly Task m_Fetch;
 
         public WWW(string url)
         {
             this.url = url;
-            Task.Run(() => Fetch(url));
+            m_Fetch = Task.Run(() => Fetch(url));
         }
 
         public string url { get; private set; }
 
+        // The network runs in real time while the host runs frames as fast as it can: asking
+        // waits up to one frame's time for the answer, so a frame-counted timeout stays real.
         public bool isDone
         {
-            get { return m_Done; }
+            get
+            {
+                if (!m_Done)
+                {
+                    m_Fetch.Wait(TimeSpan.FromSeconds(Time.unscaledDeltaTime));
+                }
+                return m_Done;
+            }
         }
 
         public float progress
@@ -731,7 +741,7 @@ namespace UnityEngine
 
         public override bool keepWaiting
         {
-            get { return !m_Done; }
+            get { return !isDone; }
         }
 
         public void Dispose()
