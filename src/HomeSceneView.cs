@@ -139,6 +139,7 @@ public class HomeSceneView : BaseView
             ContextManager.Instance.Push(new SettingViewContext());
         });
         rank_Button.onClick.AddListener(ShowRankEvent);
+        Shop_Button.onClick.AddListener(ToShopView);
 
         ProfileData data = GameData.Instance.profileData;
 
@@ -160,6 +161,8 @@ public class HomeSceneView : BaseView
 
     private void ToShopView()
     {
+        AudioManager.Instance.PlayTone("ButtonClick");
+        ContextManager.Instance.Push(new ShopViewContext());
     }
 
     /// <summary>

@@ -15,7 +15,6 @@ public class StartSceneView : MonoBehaviour
         startButton = transform.Find("startSceneView/startgameButton").GetComponent<Button>();
         // The start button is wired only after the framework reports SUCCESS.
         ZendaRaFramework.Create("Prefab/FrameWork").loadEvent = LoadEventSuccess;
-        PluginManager.Instance.RequestInterstitial(AdsPosition.GameStart);
     }
 
     private void LoadEventSuccess(LoadEvenetType type)
@@ -42,6 +41,7 @@ public class StartSceneView : MonoBehaviour
         // twice.
         startButton.enabled = false;
         tipText.gameObject.SetActive(false);
+        PluginManager.Instance.RequestInterstitial(AdsPosition.GameStart);
         SMSceneManager.Instance.LoadScreen("MainGame");
     }
 }

@@ -48,8 +48,7 @@ namespace DG.Tweening
     /// <summary> Orientation mode of a path; orientation is not applied here. </summary>
     public enum PathMode
     {
-        Ignore,
-        Full3D,
+        Full3D = 1,
     }
 
     /// <summary>

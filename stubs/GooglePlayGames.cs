@@ -45,7 +45,6 @@ namespace GooglePlayGames
 
         private readonly PlayGamesLocalUser user;
         private readonly Dictionary<string, long> scores = new Dictionary<string, long>();
-        private PlayGamesClientConfiguration configuration;
 
         private PlayGamesPlatform()
         {
@@ -69,7 +68,6 @@ namespace GooglePlayGames
 
         public static void InitializeInstance(PlayGamesClientConfiguration configuration)
         {
-            Instance.configuration = configuration;
             Log("initialized" + (configuration != null && configuration.savedGames ? " with saved games" : ""));
         }
 
@@ -127,19 +125,6 @@ namespace GooglePlayGames
             }
         }
 
-        /// <summary> Prints every board: "[Leaderboard BOARD] SCORE". </summary>
-        public void ShowLeaderboardUI()
-        {
-            if (scores.Count == 0)
-            {
-                Console.WriteLine("[Leaderboard] no scores");
-            }
-            foreach (KeyValuePair<string, long> pair in scores)
-            {
-                Console.WriteLine("[Leaderboard " + pair.Key + "] " + pair.Value);
-            }
-        }
-
         /// <summary> Prints one board: "[Leaderboard BOARD] SCORE", or "no score". </summary>
         public void ShowLeaderboardUI(string leaderboardId)
         {
@@ -170,27 +155,11 @@ namespace GooglePlayGames
                 get { return "Player"; }
             }
 
-            public string id
-            {
-                get { return "player"; }
-            }
-
             public bool authenticated { get; set; }
 
             public void Authenticate(Action<bool> callback)
             {
                 platform.Authenticate(this, callback);
-            }
-
-            public void Authenticate(Action<bool, string> callback)
-            {
-                platform.Authenticate(this, ok =>
-                {
-                    if (callback != null)
-                    {
-                        callback(ok, null);
-                    }
-                });
             }
         }
     }

@@ -10,33 +10,20 @@ namespace UnityEngine.Purchasing
     public enum ProductType
     {
         Consumable,
-        NonConsumable,
-        Subscription,
     }
 
     public enum PurchaseProcessingResult
     {
         Complete,
-        Pending,
     }
 
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown,
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
-        ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
-        PaymentDeclined,
-        DuplicateTransaction,
-        Unknown,
+        PaymentDeclined = 5,
     }
 
     /// <summary> Store names used in IDs. </summary>
@@ -88,7 +75,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id;
-        public ProductType type;
     }
 
     public class ProductMetadata
@@ -138,7 +124,7 @@ namespace UnityEngine.Purchasing
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
             definitions.RemoveAll(d => d.id == id);
-            definitions.Add(new ProductDefinition { id = id, type = type });
+            definitions.Add(new ProductDefinition { id = id });
             return this;
         }
 
@@ -170,7 +156,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product);
-        void InitiatePurchase(string productId);
     }
 
     public interface IStoreExtension
@@ -240,17 +225,6 @@ namespace UnityEngine.Purchasing
             Console.WriteLine("[Billing] purchase of " + product.definition.id + " (" + product.metadata.localizedPriceString
                 + ") declined: no payment in this build");
             listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
-        }
-
-        public void InitiatePurchase(string productId)
-        {
-            Product product = productCollection.WithID(productId);
-            if (product == null)
-            {
-                Console.WriteLine("[Billing] no product " + productId);
-                return;
-            }
-            InitiatePurchase(product);
         }
 
         public T GetExtension<T>() where T : IStoreExtension

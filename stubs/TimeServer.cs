@@ -10,32 +10,13 @@ using System.Threading;
 /// The time server stand-in (not Unity API). Every GET is answered
 /// {"status":true,"time":N}, N being the whole seconds from the zero point to DateTime.Now, the
 /// same reckoning the game uses when it has no server (DateTime.Now - TimeManager.TimeZeroPoint).
-/// The game reaches it through the setting GAME_TIME_SERVER_URL (see ConfiguredUrl).
+/// The game reaches it through the setting GAME_TIME_SERVER_URL.
 /// </summary>
 public static class TimeServerStandIn
 {
-    /// <summary> Environment variable naming the time server's address. </summary>
-    public const string UrlSetting = "GAME_TIME_SERVER_URL";
-
-    /// <summary> Port of the address used when the setting is not given. </summary>
-    public const int DefaultPort = 8765;
-
     private static HttpListener listener;
     private static string url;
     private static DateTime zeroPoint;
-
-    /// <summary>
-    /// The address the game asks for the time: the GAME_TIME_SERVER_URL setting, or
-    /// http://127.0.0.1:8765/time.
-    /// </summary>
-    public static string ConfiguredUrl
-    {
-        get
-        {
-            string value = Environment.GetEnvironmentVariable(UrlSetting);
-            return string.IsNullOrEmpty(value) ? "http://127.0.0.1:" + DefaultPort + "/time" : value;
-        }
-    }
 
     /// <summary> The address of the running server, or null. </summary>
     public static string Url

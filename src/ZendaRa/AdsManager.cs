@@ -5,8 +5,7 @@ using Random = UnityEngine.Random;
 namespace ZendaRa
 {
     /// <summary>
-    /// Ads through the Heyzap SDK. Banners and interstitials stop once the player has bought ad
-    /// removal; rewarded videos still play.
+    /// Ads through the Heyzap SDK; PluginManager decides whether they may show.
     /// </summary>
     public class AdsManager
     {
@@ -15,22 +14,12 @@ namespace ZendaRa
             HeyzapAds.Start(publisherId);
         }
 
-        private bool IsBuyAds
-        {
-            get { return GameData.Instance != null && GameData.Instance.profileData.IsBuyAds; }
-        }
-
         /// <summary>
         /// Shows an interstitial with the remote rate of that position, e.g. a rate of 30 shows
         /// one in about 30 of 100 requests.
         /// </summary>
         public void RequestInterstitial(AdsPosition position)
         {
-            if (IsBuyAds)
-            {
-                return;
-            }
-
             RemoteData remoteData = PluginManager.Instance.RemoteData;
             int rate = remoteData.adsStartRate;
             switch (position)
@@ -51,10 +40,7 @@ namespace ZendaRa
 
         public void ShowBanner(bool top)
         {
-            if (!IsBuyAds)
-            {
-                HeyzapAds.ShowBanner(top);
-            }
+            HeyzapAds.ShowBanner(top);
         }
 
         public void HideBanner()

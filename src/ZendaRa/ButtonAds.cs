@@ -50,7 +50,7 @@ namespace ZendaRa
 			{
 				AudioManager.Instance.PlayTone("ButtonClick");
 
-				// With too few videos only PlayAdsFunc runs and the count is left unchanged.
+				// With too few videos only PlayAdsFunc runs: nothing is spent and the ad adds one.
 				if (GameData.Instance.profileData.VideoNum < zendaRaObject.adsNeed)
 				{
 					//播放视频,成功后的事件
@@ -73,7 +73,7 @@ namespace ZendaRa
 		//播放广告
 		private void PlayAdsFunc()
 		{
-			print("PlayAds");
+			PluginManager.Instance.ShowRewardAds(() => GameData.Instance.profileData.VideoNum++);
 		}
 
 

@@ -6,15 +6,6 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags
-    {
-        Skybox = 1,
-        Color = 2,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
-    }
-
     public class Camera : Behaviour
     {
         internal static readonly List<Camera> s_All = new List<Camera>();
@@ -22,12 +13,7 @@ namespace UnityEngine
         public bool orthographic = true;
         public float orthographicSize = 5f;
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public float depth;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public int cullingMask = -1;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
         float m_Aspect = -1f;
 
@@ -50,8 +36,6 @@ namespace UnityEngine
             }
         }
 
-        public static Camera current { get { return main; } }
-
         // Active and enabled cameras, by depth (stable).
         public static Camera[] allCameras
         {
@@ -73,15 +57,11 @@ namespace UnityEngine
             }
         }
 
-        public static int allCamerasCount { get { return allCameras.Length; } }
-
         public float aspect
         {
             get { return m_Aspect > 0f ? m_Aspect : (float)Screen.width / Screen.height; }
             set { m_Aspect = value; }
         }
-
-        public void ResetAspect() { m_Aspect = -1f; }
 
         public int pixelWidth { get { return (int)(Screen.width * rect.width); } }
         public int pixelHeight { get { return (int)(Screen.height * rect.height); } }
@@ -102,69 +82,19 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
-        public Vector3 WorldToViewportPoint(Vector3 p)
-        {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-            Vector2 half = HalfExtents(local.z);
-            float vx = half.x == 0f ? 0.5f : (local.x / half.x + 1f) * 0.5f;
-            float vy = half.y == 0f ? 0.5f : (local.y / half.y + 1f) * 0.5f;
-            return new Vector3(vx, vy, local.z);
-        }
-
         public Vector3 ScreenToViewportPoint(Vector3 p)
         {
             Rect r = pixelRect;
             return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z);
         }
 
-        public Vector3 ViewportToScreenPoint(Vector3 v)
-        {
-            Rect r = pixelRect;
-            return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
-        }
-
         public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(ScreenToViewportPoint(p)); }
-        public Vector3 WorldToScreenPoint(Vector3 p) { return ViewportToScreenPoint(WorldToViewportPoint(p)); }
-
-        public Ray ScreenPointToRay(Vector3 p)
-        {
-            Vector3 near = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
-            if (orthographic) return new Ray(near, transform.forward);
-            return new Ray(transform.position, near - transform.position);
-        }
-
-        public Ray ViewportPointToRay(Vector3 v) { return ScreenPointToRay(ViewportToScreenPoint(v)); }
-
-        public void Render() { }
-    }
-
-    public struct Ray
-    {
-        Vector3 m_Origin;
-        Vector3 m_Direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            m_Origin = origin;
-            m_Direction = direction.normalized;
-        }
-
-        public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-        public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-        public Vector3 GetPoint(float distance) { return m_Origin + m_Direction * distance; }
-        public override string ToString() { return "Origin: " + m_Origin + ", Dir: " + m_Direction; }
     }
 
     public struct LayerMask
     {
         int m_Mask;
         static string[] s_Names;
-
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
 
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 
@@ -228,12 +158,6 @@ namespace UnityEngine
                 if (names[i] == layerName) return i;
             }
             return -1;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer >= 32) return "";
-            return Names[layer] ?? "";
         }
 
         public static int GetMask(params string[] layerNames)

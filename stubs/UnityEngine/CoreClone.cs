@@ -84,7 +84,6 @@ namespace UnityEngine
             g.m_ActiveSelf = s.m_ActiveSelf;
             g.layer = s.layer;
             g.tag = s.tag;
-            g.isStatic = s.isStatic;
             map[s] = g;
             if (s.m_Transform.GetType() != typeof(Transform)) g.AddComponentInternal(s.m_Transform.GetType());
             Transform st = s.m_Transform, gt = g.m_Transform;

@@ -7,7 +7,6 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Text.Json;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -17,22 +16,18 @@ namespace UnityEngine
         internal const int DontDestroyScene = -1;
         internal static int ActiveSceneHandle = 1;
         static int s_NextSceneHandle = 2;
-        static readonly Dictionary<int, string> s_SceneNames = new Dictionary<int, string> { { 1, "" }, { DontDestroyScene, "DontDestroyOnLoad" } };
-        static readonly List<string> s_SceneOrder = new List<string>();
         static readonly List<GameObject> s_Roots = new List<GameObject>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
         static readonly List<KeyValuePair<Object, double>> s_TimedDestroys = new List<KeyValuePair<Object, double>>();
         static string s_PendingScene;
-        static LoadSceneMode s_PendingMode;
-        static AsyncOperation s_PendingOp;
         static bool s_InStep;
         static bool s_Started;
         static string s_DataFolder;
 
-        // Exceptions thrown by game code inside messages, coroutines and invokes (logged, not rethrown, as Unity does).
+        // Exceptions thrown by game code inside messages and coroutines (logged, not rethrown, as Unity does).
         public static readonly List<Exception> Exceptions = new List<Exception>();
 
-        // Set by Application.Quit().
+        // Stops Run and the host's command loop when set.
         public static bool QuitRequested { get; set; }
 
         // Folder of the Resources JSON files; default: Resources beside the program.
@@ -66,7 +61,7 @@ namespace UnityEngine
             Directory.CreateDirectory(s_DataFolder);
             PlayerPrefs.Unload();
             Random.Reseed();
-            LoadSceneNow(firstScene, LoadSceneMode.Single);
+            LoadSceneNow(firstScene);
         }
 
         // Destroys every object (DontDestroyOnLoad ones too) and clears the engine's state.
@@ -77,13 +72,8 @@ namespace UnityEngine
             s_DestroyQueue.Clear();
             s_TimedDestroys.Clear();
             s_PendingScene = null;
-            s_PendingOp = null;
             ActiveSceneHandle = 1;
             s_NextSceneHandle = 2;
-            s_SceneNames.Clear();
-            s_SceneNames[1] = "";
-            s_SceneNames[DontDestroyScene] = "DontDestroyOnLoad";
-            s_SceneOrder.Clear();
             Coroutines.Clear();
             Time.Reset();
             Input.Reset();
@@ -113,7 +103,6 @@ namespace UnityEngine
                 RunMessage(m => m.Update);
                 RunMessage(m => m.LateUpdate);
                 Coroutines.RunPhase(false);
-                Coroutines.RunInvokes();
                 RunMessage(m => m.FixedUpdate);
                 try
                 {
@@ -134,7 +123,6 @@ namespace UnityEngine
                 Coroutines.RunPhase(true);
                 ProcessDestroys();
                 if (s_PendingScene != null) ProcessSceneLoad();
-                Input.EndFrame();
             }
             finally
             {
@@ -142,7 +130,7 @@ namespace UnityEngine
             }
         }
 
-        // Steps frames until that many unscaled seconds have passed (stops early on Application.Quit).
+        // Steps frames until that many unscaled seconds have passed (stops early on QuitRequested).
         public static void Run(float seconds)
         {
             double end = Time.s_UnscaledTime + seconds - 1e-6;
@@ -200,17 +188,6 @@ namespace UnityEngine
 
         internal static void RemoveRoot(GameObject go) { s_Roots.Remove(go); }
 
-        internal static int RootIndex(GameObject go)
-        {
-            int i = 0;
-            foreach (GameObject r in s_Roots)
-            {
-                if (r == go) return i;
-                if (r.m_Scene == go.m_Scene) i++;
-            }
-            return 0;
-        }
-
         internal static void SetRootIndex(GameObject go, int index)
         {
             if (!s_Roots.Remove(go)) return;
@@ -224,68 +201,26 @@ namespace UnityEngine
             s_Roots.Insert(pos, go);
         }
 
-        internal static Scene SceneOf(GameObject go)
+        internal static void RequestSceneLoad(string name)
         {
-            return new Scene(go.transform.root.gameObject.m_Scene);
-        }
-
-        internal static string SceneName(int handle)
-        {
-            string n;
-            return s_SceneNames.TryGetValue(handle, out n) ? n : "";
-        }
-
-        internal static int SceneBuildIndex(int handle)
-        {
-            return s_SceneOrder.IndexOf(SceneName(handle));
-        }
-
-        internal static List<GameObject> SceneRoots(int handle)
-        {
-            List<GameObject> result = new List<GameObject>();
-            foreach (GameObject go in s_Roots)
-            {
-                if (!go.m_Destroyed && go.m_Scene == handle) result.Add(go);
-            }
-            return result;
-        }
-
-        internal static void RequestSceneLoad(string name, LoadSceneMode mode, AsyncOperation op)
-        {
-            if (s_PendingOp != null && s_PendingOp != op) s_PendingOp.Complete();
             s_PendingScene = name;
-            s_PendingMode = mode;
-            s_PendingOp = op;
         }
 
         static void ProcessSceneLoad()
         {
-            if (s_PendingOp != null && !s_PendingOp.m_AllowSceneActivation) return;
             string name = s_PendingScene;
-            AsyncOperation op = s_PendingOp;
             s_PendingScene = null;
-            s_PendingOp = null;
-            LoadSceneNow(name, s_PendingMode);
-            if (op != null) op.Complete();
+            LoadSceneNow(name);
         }
 
-        internal static void LoadSceneNow(string name, LoadSceneMode mode)
+        internal static void LoadSceneNow(string name)
         {
-            if (mode == LoadSceneMode.Single)
+            foreach (GameObject go in s_Roots.ToArray())
             {
-                foreach (GameObject go in s_Roots.ToArray())
-                {
-                    if (go.m_Scene != DontDestroyScene) DestroyNow(go);
-                }
+                if (go.m_Scene != DontDestroyScene) DestroyNow(go);
             }
             int handle = s_NextSceneHandle++;
-            s_SceneNames[handle] = name;
-            if (!s_SceneOrder.Contains(name)) s_SceneOrder.Add(name);
-            if (mode == LoadSceneMode.Single)
-            {
-                ActiveSceneHandle = handle;
-                Time.s_LevelLoadTime = Time.s_Time;
-            }
+            ActiveSceneHandle = handle;
             GameObject sceneRoot = Layout.BuildScene(name);
             if (sceneRoot == null)
             {
@@ -398,7 +333,7 @@ namespace UnityEngine
             return null;
         }
 
-        // A method by name, any visibility, with no parameter or one (for StartCoroutine(string), Invoke, SendMessage).
+        // A method by name, any visibility, with no parameter or one (for StartCoroutine(string), SendMessage).
         internal static MethodInfo FindMethod(Type type, string name)
         {
             string key = type.AssemblyQualifiedName + "::" + name;
@@ -584,7 +519,7 @@ namespace UnityEngine
                 object r = Call(c, MessagesOf(c.GetType()).Start);
                 if (r is IEnumerator routine && c is MonoBehaviour mb && mb.m_GameObject.m_ActiveCached)
                 {
-                    Coroutines.Start(mb, routine, "Start");
+                    Coroutines.Start(mb, routine);
                 }
             }
         }
@@ -651,7 +586,6 @@ namespace UnityEngine
             else if (obj is Component c)
             {
                 DeactivateComponent(c);
-                if (c is MonoBehaviour mb) Coroutines.CancelInvoke(mb, null);
                 if (c.m_Awoken) Call(c, MessagesOf(c.GetType()).OnDestroy);
                 if (c.m_GameObject != null) c.m_GameObject.m_Components.Remove(c);
                 c.m_Destroyed = true;
@@ -691,11 +625,7 @@ namespace UnityEngine
             foreach (Component c in go.m_Components.ToArray())
             {
                 if (c.m_Destroyed) continue;
-                if (c is MonoBehaviour mb)
-                {
-                    Coroutines.StopAll(mb);
-                    Coroutines.CancelInvoke(mb, null);
-                }
+                if (c is MonoBehaviour mb) Coroutines.StopAll(mb);
                 if (c.m_Awoken) Call(c, MessagesOf(c.GetType()).OnDestroy);
             }
             foreach (Transform child in go.m_Transform.m_Children.ToArray()) SendOnDestroy(child.m_GameObject);
@@ -710,7 +640,7 @@ namespace UnityEngine
         }
     }
 
-    // Coroutines and Invoke of MonoBehaviours.
+    // Coroutines of MonoBehaviours.
     internal static class Coroutines
     {
         const int WaitNextFrame = 0, WaitSeconds = 1, WaitEndOfFrame = 2, WaitCoroutine = 3, WaitAsync = 4, WaitCustom = 5;
@@ -718,30 +648,16 @@ namespace UnityEngine
         static readonly List<Coroutine> s_Running = new List<Coroutine>();
         static bool s_InEndOfFrame;
 
-        sealed class Invocation
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public double due;
-            public float repeat;
-            public bool cancelled;
-        }
-
-        static readonly List<Invocation> s_Invokes = new List<Invocation>();
-
         internal static void Clear()
         {
             foreach (Coroutine c in s_Running) c.m_Done = true;
             s_Running.Clear();
-            s_Invokes.Clear();
         }
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             Coroutine co = new Coroutine();
             co.m_Owner = owner;
-            co.m_Routine = routine;
-            co.m_MethodName = methodName;
             co.m_Stack.Push(routine);
             s_Running.Add(co);
             Advance(co);
@@ -883,27 +799,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in s_Running)
-            {
-                if (co.m_Owner == (object)owner && co.m_Routine == routine) Finish(co);
-            }
-        }
-
-        internal static void Stop(MonoBehaviour owner, Coroutine routine)
-        {
-            if (routine != null && routine.m_Owner == (object)owner) Finish(routine);
-        }
-
-        internal static void Stop(MonoBehaviour owner, string methodName)
-        {
-            foreach (Coroutine co in s_Running)
-            {
-                if (co.m_Owner == (object)owner && co.m_MethodName == methodName) Finish(co);
-            }
-        }
-
         internal static void StopAll(MonoBehaviour owner)
         {
             foreach (Coroutine co in s_Running)
@@ -911,60 +806,12 @@ namespace UnityEngine
                 if (co.m_Owner == (object)owner) Finish(co);
             }
         }
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            if (Engine.FindMethod(owner.GetType(), method) == null)
-            {
-                Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + method + " couldn't be called.");
-                return;
-            }
-            s_Invokes.Add(new Invocation { owner = owner, method = method, due = Time.s_Time + Math.Max(0f, time), repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            foreach (Invocation inv in s_Invokes)
-            {
-                if (inv.owner == (object)owner && (method == null || inv.method == method)) inv.cancelled = true;
-            }
-            s_Invokes.RemoveAll(i => i.cancelled);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            foreach (Invocation inv in s_Invokes)
-            {
-                if (!inv.cancelled && inv.owner == (object)owner && (method == null || inv.method == method)) return true;
-            }
-            return false;
-        }
-
-        internal static void RunInvokes()
-        {
-            foreach (Invocation inv in s_Invokes.ToArray())
-            {
-                if (inv.cancelled) continue;
-                if (inv.owner.m_Destroyed)
-                {
-                    inv.cancelled = true;
-                    continue;
-                }
-                if (Time.s_Time + 1e-5 < inv.due) continue;
-                if (inv.repeat > 0f) inv.due += inv.repeat;
-                else inv.cancelled = true;
-                MethodInfo m = Engine.FindMethod(inv.owner.GetType(), inv.method);
-                Engine.Call(inv.owner, m, m.GetParameters().Length == 1 ? new object[] { null } : null);
-            }
-            s_Invokes.RemoveAll(i => i.cancelled);
-        }
     }
 
     public static class Time
     {
         internal static double s_Time;
         internal static double s_UnscaledTime;
-        internal static double s_LevelLoadTime;
         internal static int s_FrameCount;
         static float s_TimeScale = 1f;
 
@@ -981,11 +828,8 @@ namespace UnityEngine
         {
             s_Time = 0;
             s_UnscaledTime = 0;
-            s_LevelLoadTime = 0;
             s_FrameCount = 0;
             s_TimeScale = 1f;
-            fixedDeltaTime = 0.02f;
-            maximumDeltaTime = 1f / 3f;
         }
 
         internal static void BeginFrame()
@@ -997,19 +841,8 @@ namespace UnityEngine
 
         public static float deltaTime { get { return FrameDelta * s_TimeScale; } }
         public static float unscaledDeltaTime { get { return FrameDelta; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float time { get { return (float)s_Time; } }
-        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
-        public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
-        public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
-        public static float fixedTime { get { return (float)s_Time; } }
-        public static float fixedUnscaledTime { get { return (float)s_UnscaledTime; } }
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
         public static int frameCount { get { return s_FrameCount; } }
-        public static int renderedFrameCount { get { return s_FrameCount; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 1f / 3f;
-        public static bool inFixedTimeStep { get { return false; } }
 
         public static float timeScale
         {
@@ -1028,38 +861,9 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
         OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17,
-        WSAPlayerX86 = 18,
-        WSAPlayerX64 = 19,
-        WSAPlayerARM = 20,
-        PS4 = 25,
-        XboxOne = 27,
-        tvOS = 31,
-        Switch = 32
-    }
-
-    public enum NetworkReachability
-    {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
-    }
-
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-        Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown,
-        Hugarian = Hungarian
+        Android = 11
     }
 
     public static class Application
@@ -1070,9 +874,6 @@ namespace UnityEngine
         {
             s_TargetFrameRate = -1;
             platform = RuntimePlatform.Android;
-            internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            systemLanguage = SystemLanguage.English;
-            runInBackground = false;
         }
 
         public static int targetFrameRate
@@ -1082,47 +883,13 @@ namespace UnityEngine
         }
 
         public static string identifier { get { return "com.example.archery"; } }
-        public static string bundleIdentifier { get { return identifier; } }
         public static string productName { get { return "Archery"; } }
-        public static string companyName { get { return "Example"; } }
-        public static string version { get { return "1.0"; } }
-        public static string unityVersion { get { return "2018.4.0f1"; } }
         public static string persistentDataPath { get { return Engine.DataFolder; } }
-        public static string temporaryCachePath { get { string p = System.IO.Path.Combine(Engine.DataFolder, "cache"); Directory.CreateDirectory(p); return p; } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static string streamingAssetsPath { get { return System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 
         // Settable by the host.
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static bool isFocused { get { return true; } }
-        public static bool runInBackground { get; set; }
 
         public static void OpenURL(string url) { Console.Out.WriteLine("[OpenURL] " + url); }
-
-        public static void Quit()
-        {
-            Console.Out.WriteLine("[Quit]");
-            Engine.QuitRequested = true;
-        }
-
-        public static void Quit(int exitCode) { Quit(); }
-    }
-
-    public enum ScreenOrientation
-    {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        Landscape = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5
     }
 
     public static class SleepTimeout
@@ -1131,109 +898,29 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
-    public struct Resolution
-    {
-        public int width;
-        public int height;
-        public int refreshRate;
-    }
-
     public static class Screen
     {
         internal static void ResetState()
         {
             width = 1080;
             height = 1920;
-            dpi = 480f;
             sleepTimeout = SleepTimeout.SystemSetting;
-            orientation = ScreenOrientation.Portrait;
         }
 
         // Settable by the host.
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
-        public static float dpi { get; set; } = 480f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static bool autorotateToPortrait { get; set; } = true;
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; }
-        public static bool autorotateToLandscapeRight { get; set; }
-        public static bool fullScreen { get; set; } = true;
-        public static Rect safeArea { get { return new Rect(0f, 0f, width, height); } }
-
-        public static Resolution currentResolution
-        {
-            get { return new Resolution { width = width, height = height, refreshRate = 60 }; }
-        }
-
-        public static void SetResolution(int w, int h, bool full)
-        {
-            width = w;
-            height = h;
-            fullScreen = full;
-        }
-    }
-
-    public enum LogType
-    {
-        Error,
-        Assert,
-        Warning,
-        Log,
-        Exception
     }
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
-
         static string Text(object message) { return message == null ? "Null" : Convert.ToString(message, CultureInfo.InvariantCulture); }
 
         public static void Log(object message) { Console.Out.WriteLine("[Debug] " + Text(message)); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Console.Out.WriteLine("[Warning] " + Text(message)); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.Out.WriteLine("[Error] " + Text(message)); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogFormat(Object context, string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-        public static void LogWarningFormat(Object context, string format, params object[] args) { LogWarning(string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-        public static void LogErrorFormat(Object context, string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception) { Engine.LogException(exception); }
-        public static void LogException(Exception exception, Object context) { Engine.LogException(exception); }
-
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
-        public static void Break() { }
-
-        public static void Assert(bool condition)
-        {
-            if (!condition) Console.Out.WriteLine("[Error] Assertion failed");
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition) Console.Out.WriteLine("[Error] Assertion failed: " + Text(message));
-        }
-
-        public static void Assert(bool condition, string message)
-        {
-            if (!condition) Console.Out.WriteLine("[Error] Assertion failed: " + message);
-        }
-
-        public static void AssertFormat(bool condition, string format, params object[] args)
-        {
-            if (!condition) Console.Out.WriteLine("[Error] Assertion failed: " + string.Format(format, args));
-        }
     }
 
     public static class Random
@@ -1250,8 +937,6 @@ namespace UnityEngine
 
         internal static void Reseed() { s_Rng = Create(); }
 
-        public static void InitState(int seed) { s_Rng = new System.Random(seed); }
-
         public static float value { get { return (float)(s_Rng.Next(0, 16777217) / 16777216.0); } }
 
         public static int Range(int min, int max)
@@ -1262,28 +947,6 @@ namespace UnityEngine
         }
 
         public static float Range(float min, float max) { return min + (max - min) * value; }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                double a = s_Rng.NextDouble() * Math.PI * 2, r = Math.Sqrt(s_Rng.NextDouble());
-                return new Vector2((float)(Math.Cos(a) * r), (float)(Math.Sin(a) * r));
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                double z = s_Rng.NextDouble() * 2 - 1, a = s_Rng.NextDouble() * Math.PI * 2, r = Math.Sqrt(1 - z * z);
-                return new Vector3((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)), (float)z);
-            }
-        }
-
-        public static Vector3 insideUnitSphere { get { return onUnitSphere * (float)Math.Pow(s_Rng.NextDouble(), 1.0 / 3.0); } }
-
-        public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
     }
 
     public static class PlayerPrefs
@@ -1366,27 +1029,10 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
-        public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key)) Write();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Write();
-        }
 
         public static void Save() { Write(); }
     }
@@ -1394,51 +1040,9 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode
-    {
-        Single,
-        Additive
-    }
-
-    public struct Scene
-    {
-        readonly int m_Handle;
-
-        internal Scene(int handle) { m_Handle = handle; }
-
-        public int handle { get { return m_Handle; } }
-        public string name { get { return Engine.SceneName(m_Handle); } }
-        public string path { get { return "Scenes/" + name; } }
-        public int buildIndex { get { return Engine.SceneBuildIndex(m_Handle); } }
-        public bool isLoaded { get { return m_Handle != 0; } }
-        public int rootCount { get { return Engine.SceneRoots(m_Handle).Count; } }
-        public bool IsValid() { return m_Handle != 0; }
-        public GameObject[] GetRootGameObjects() { return Engine.SceneRoots(m_Handle).ToArray(); }
-
-        public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
-        public static bool operator !=(Scene a, Scene b) { return a.m_Handle != b.m_Handle; }
-        public override bool Equals(object other) { return other is Scene s && s.m_Handle == m_Handle; }
-        public override int GetHashCode() { return m_Handle; }
-    }
-
     public static class SceneManager
     {
-        public static int sceneCount { get { return 1; } }
-
-        public static Scene GetActiveScene() { return new Scene(Engine.ActiveSceneHandle); }
-
         // Loads at the end of the current frame (Unity loads on the next frame).
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestSceneLoad(sceneName, mode, null); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            AsyncOperation op = new AsyncOperation();
-            Engine.RequestSceneLoad(sceneName, mode, op);
-            return op;
-        }
+        public static void LoadScene(string sceneName) { Engine.RequestSceneLoad(sceneName); }
     }
 }

@@ -24,7 +24,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Text.Json;
 
 #pragma warning disable SYSLIB0050 // Unity's [Serializable]/[NonSerialized] rules are read from these flags
@@ -47,12 +46,6 @@ namespace UnityEngine
             AllowTrailingCommas = true,
             CommentHandling = JsonCommentHandling.Skip
         };
-
-        // The prefab template of Resources/<path>.json (cached, the same object as Resources.Load<GameObject>(path)).
-        public static GameObject Load(string resourcePath)
-        {
-            return Resources.Load<GameObject>(resourcePath);
-        }
 
         internal static GameObject Build(string path, JsonElement rootElement)
         {
@@ -173,16 +166,6 @@ namespace UnityEngine
                     added.Add(t);
                     if (ce.ValueKind == JsonValueKind.Object) Fill(c, ce, ctx, true);
                 }
-                foreach (Type t in added)
-                {
-                    foreach (RequireComponent req in t.GetCustomAttributes(typeof(RequireComponent), true))
-                    {
-                        foreach (Type rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                        {
-                            if (rt != null && !rt.IsAbstract && go.GetComponent(rt) == null) go.AddComponentInternal(rt);
-                        }
-                    }
-                }
             }
 
             Transform tr = go.m_Transform;
@@ -214,8 +197,6 @@ namespace UnityEngine
                 if (fieldInfo != null) fieldInfo.SetValue(target, value);
                 else propertyInfo.SetValue(target, value);
             }
-
-            public object Get(object target) { return fieldInfo != null ? fieldInfo.GetValue(target) : propertyInfo.GetValue(target); }
         }
 
         static readonly Dictionary<string, Member> s_Members = new Dictionary<string, Member>();
@@ -365,11 +346,6 @@ namespace UnityEngine
                 float[] f = Floats(v, XYZW, Zero4);
                 return new Vector2(f[0], f[1]);
             }
-            if (t == typeof(Vector4))
-            {
-                float[] f = Floats(v, XYZW, Zero4);
-                return new Vector4(f[0], f[1], f[2], f[3]);
-            }
             if (t == typeof(Quaternion))
             {
                 JsonElement w;
@@ -393,13 +369,6 @@ namespace UnityEngine
             {
                 float[] f = Floats(v, new[] { "x", "y", "width", "height" }, Zero4);
                 return new Rect(f[0], f[1], f[2], f[3]);
-            }
-            if (t == typeof(Bounds))
-            {
-                JsonElement c, s;
-                Vector3 center = v.TryGetProperty("center", out c) ? (Vector3)ConvertValue(c, typeof(Vector3), ctx, null) : Vector3.zero;
-                Vector3 size = v.TryGetProperty("size", out s) ? (Vector3)ConvertValue(s, typeof(Vector3), ctx, null) : Vector3.zero;
-                return new Bounds(center, size);
             }
             if (t == typeof(LayerMask))
             {
@@ -685,8 +654,6 @@ namespace UnityEngine
             return result;
         }
 
-        public static Type Resolve(string name) { return Resolve(name, typeof(object)); }
-
         // By full name first, then by unique short name, over the game and stub assemblies.
         public static Type Resolve(string name, Type baseType)
         {
@@ -807,7 +774,6 @@ namespace UnityEngine
         }
 
         public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
 
         // Done on the next frame.
         public static ResourceRequest LoadAsync(string path, Type type)
@@ -818,38 +784,12 @@ namespace UnityEngine
             return r;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            List<T> result = new List<T>();
-            foreach (Object o in LoadAll(path, typeof(T))) result.Add((T)o);
-            return result.ToArray();
-        }
-
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-
-        public static Object[] LoadAll(string path, Type type)
-        {
-            List<Object> result = new List<Object>();
-            string dir = System.IO.Path.Combine(Engine.ResourcesFolder, path);
-            if (!Directory.Exists(dir)) return result.ToArray();
-            string[] files = Directory.GetFiles(dir, "*.json");
-            Array.Sort(files, StringComparer.Ordinal);
-            foreach (string f in files)
-            {
-                Object o = Load(path.TrimEnd('/') + "/" + System.IO.Path.GetFileNameWithoutExtension(f), type);
-                if (o != null) result.Add(o);
-            }
-            return result.ToArray();
-        }
-
         public static AsyncOperation UnloadUnusedAssets()
         {
             AsyncOperation op = new AsyncOperation();
             op.Complete();
             return op;
         }
-
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     public static class JsonUtility
@@ -863,12 +803,6 @@ namespace UnityEngine
             object obj = Activator.CreateInstance(type, true);
             FromJsonOverwrite(json, ref obj);
             return obj;
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (objectToOverwrite == null) throw new ArgumentNullException("objectToOverwrite");
-            FromJsonOverwrite(json, ref objectToOverwrite);
         }
 
         static void FromJsonOverwrite(string json, ref object obj)
@@ -916,103 +850,6 @@ namespace UnityEngine
                     // Unity's JsonUtility skips values it cannot read.
                 }
             }
-        }
-
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            if (obj == null) return "";
-            using (MemoryStream ms = new MemoryStream())
-            {
-                using (Utf8JsonWriter w = new Utf8JsonWriter(ms, new JsonWriterOptions { Indented = prettyPrint }))
-                {
-                    WriteObject(w, obj, 0);
-                }
-                return Encoding.UTF8.GetString(ms.ToArray());
-            }
-        }
-
-        static void WriteObject(Utf8JsonWriter w, object obj, int depth)
-        {
-            w.WriteStartObject();
-            if (depth < 8)
-            {
-                foreach (FieldInfo f in SerializationRules.Fields(obj.GetType()))
-                {
-                    if (!SerializationRules.IsSerializedField(f)) continue;
-                    w.WritePropertyName(f.Name);
-                    WriteValue(w, f.GetValue(obj), f.FieldType, depth);
-                }
-            }
-            w.WriteEndObject();
-        }
-
-        static void WriteValue(Utf8JsonWriter w, object v, Type t, int depth)
-        {
-            if (v is Object o)
-            {
-                w.WriteStartObject();
-                w.WriteNumber("instanceID", o.GetInstanceID());
-                w.WriteEndObject();
-                return;
-            }
-            if (v == null)
-            {
-                if (t == typeof(string)) w.WriteStringValue("");
-                else if (t.IsArray || typeof(IList).IsAssignableFrom(t)) { w.WriteStartArray(); w.WriteEndArray(); }
-                else if (typeof(Object).IsAssignableFrom(t)) { w.WriteStartObject(); w.WriteNumber("instanceID", 0); w.WriteEndObject(); }
-                else { w.WriteStartObject(); w.WriteEndObject(); }
-                return;
-            }
-            switch (v)
-            {
-                case string s: w.WriteStringValue(s); return;
-                case bool b: w.WriteBooleanValue(b); return;
-                case Enum e: w.WriteNumberValue(System.Convert.ToInt64(e)); return;
-                case float f: w.WriteNumberValue(f); return;
-                case double d: w.WriteNumberValue(d); return;
-                case decimal m: w.WriteNumberValue(m); return;
-                case char c: w.WriteStringValue(c.ToString()); return;
-                case LayerMask lm: w.WriteStartObject(); w.WriteNumber("m_Bits", lm.value); w.WriteEndObject(); return;
-            }
-            Type vt = v.GetType();
-            if (vt.IsPrimitive)
-            {
-                w.WriteNumberValue(System.Convert.ToInt64(v));
-                return;
-            }
-            if (v is IList list)
-            {
-                Type et = vt.IsArray ? vt.GetElementType() : (vt.IsGenericType ? vt.GetGenericArguments()[0] : typeof(object));
-                w.WriteStartArray();
-                foreach (object x in list) WriteValue(w, x, et, depth + 1);
-                w.WriteEndArray();
-                return;
-            }
-            if (v is Vector2 || v is Vector3 || v is Vector4 || v is Quaternion || v is Color || v is Color32 || v is Rect)
-            {
-                w.WriteStartObject();
-                foreach (string name in UnityStructFields(v))
-                {
-                    object fv = vt.GetProperty(name) != null ? vt.GetProperty(name).GetValue(v) : vt.GetField(name).GetValue(v);
-                    w.WritePropertyName(name);
-                    if (fv is byte by) w.WriteNumberValue(by);
-                    else w.WriteNumberValue((float)fv);
-                }
-                w.WriteEndObject();
-                return;
-            }
-            WriteObject(w, v, depth + 1);
-        }
-
-        static string[] UnityStructFields(object v)
-        {
-            if (v is Vector2) return new[] { "x", "y" };
-            if (v is Vector3) return new[] { "x", "y", "z" };
-            if (v is Vector4 || v is Quaternion) return new[] { "x", "y", "z", "w" };
-            if (v is Rect) return new[] { "x", "y", "width", "height" };
-            return new[] { "r", "g", "b", "a" };
         }
     }
 }

@@ -27,27 +27,6 @@ namespace UnityEngine
             get { return m_NormalizedTime; }
         }
 
-        /// <summary>Every state lasts one second.</summary>
-        public float length
-        {
-            get { return 1f; }
-        }
-
-        public float speed
-        {
-            get { return 1f; }
-        }
-
-        public bool loop
-        {
-            get { return false; }
-        }
-
-        public int shortNameHash
-        {
-            get { return Animator.StringToHash(m_Name ?? ""); }
-        }
-
         public bool IsName(string name)
         {
             return m_Name != null && (name == m_Name || name == "Base Layer." + m_Name);
@@ -56,36 +35,13 @@ namespace UnityEngine
 
     /// <summary>
     /// Plays named states with no clips: a state's normalizedTime grows by one a second of scaled
-    /// time (times speed) since it was played. Parameters are only stored.
+    /// time since it was played.
     /// </summary>
     public class Animator : Behaviour
     {
         private string m_State;
         private float m_StartTime;
         private float m_StartNormalized;
-        private float m_Speed = 1f;
-        private readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
-
-        public float speed
-        {
-            get { return m_Speed; }
-            set
-            {
-                m_StartNormalized = CurrentNormalizedTime();
-                m_StartTime = Time.time;
-                m_Speed = value;
-            }
-        }
-
-        public static int StringToHash(string name)
-        {
-            int hash = 17;
-            foreach (char c in name)
-            {
-                hash = hash * 31 + c;
-            }
-            return hash;
-        }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
@@ -94,57 +50,9 @@ namespace UnityEngine
             m_StartNormalized = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
         }
 
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            Play(stateName, layer, normalizedTime);
-        }
-
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             return new AnimatorStateInfo(m_State, CurrentNormalizedTime());
-        }
-
-        public void SetTrigger(string name)
-        {
-            m_Parameters[name] = true;
-        }
-
-        public void ResetTrigger(string name)
-        {
-            m_Parameters.Remove(name);
-        }
-
-        public void SetBool(string name, bool value)
-        {
-            m_Parameters[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            object v;
-            return m_Parameters.TryGetValue(name, out v) && v is bool && (bool)v;
-        }
-
-        public void SetInteger(string name, int value)
-        {
-            m_Parameters[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            object v;
-            return m_Parameters.TryGetValue(name, out v) && v is int ? (int)v : 0;
-        }
-
-        public void SetFloat(string name, float value)
-        {
-            m_Parameters[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return m_Parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f;
         }
 
         private float CurrentNormalizedTime()
@@ -153,29 +61,20 @@ namespace UnityEngine
             {
                 return 0f;
             }
-            return m_StartNormalized + (Time.time - m_StartTime) * m_Speed;
+            return m_StartNormalized + (Time.time - m_StartTime);
         }
     }
 
-    /// <summary>A placeholder clip: a name and a length of one second.</summary>
+    /// <summary>A placeholder clip: a name.</summary>
     public class AudioClip : Object
     {
-        public float length
-        {
-            get { return 1f; }
-        }
     }
 
     /// <summary>
     /// Plays placeholder clips: each play that is not muted prints "[Audio] play &lt;clip name&gt;".
-    /// A clip keeps playing for its length (in real time) unless it loops.
     /// </summary>
     public class AudioSource : Behaviour
     {
-        private bool m_Playing;
-        private bool m_Paused;
-        private float m_PlayStart;
-
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
@@ -183,27 +82,12 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
 
-        public bool isPlaying
-        {
-            get
-            {
-                if (!m_Playing || m_Paused || clip == null)
-                {
-                    return false;
-                }
-                return loop || Time.unscaledTime - m_PlayStart < clip.length;
-            }
-        }
-
         public void Play()
         {
             if (clip == null)
             {
                 return;
             }
-            m_Playing = true;
-            m_Paused = false;
-            m_PlayStart = Time.unscaledTime;
             Announce(clip);
         }
 
@@ -222,18 +106,6 @@ namespace UnityEngine
 
         public void Stop()
         {
-            m_Playing = false;
-            m_Paused = false;
-        }
-
-        public void Pause()
-        {
-            m_Paused = true;
-        }
-
-        public void UnPause()
-        {
-            m_Paused = false;
         }
 
         private void Announce(AudioClip played)
@@ -253,39 +125,7 @@ namespace UnityEngine
         }
     }
 
-    public class AudioListener : Behaviour
-    {
-        public static float volume = 1f;
-        public static bool pause;
-    }
-
-    public class Texture : Object
-    {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-    }
-
-    public class Texture2D : Texture
-    {
-        public Texture2D()
-        {
-        }
-
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-    }
-
     public class Sprite : Object
-    {
-        public Texture2D texture { get; set; }
-        public Rect rect { get; set; }
-        public float pixelsPerUnit { get; set; } = 100f;
-    }
-
-    public class Font : Object
     {
     }
 
@@ -299,36 +139,17 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Stores its properties; drawing with it does nothing.</summary>
+    /// <summary>Drawing with it does nothing.</summary>
     public class Material : Object
     {
-        private readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-
         public Material()
         {
         }
 
         public Material(Shader shader)
         {
-            this.shader = shader;
             name = shader != null ? shader.name : "";
         }
-
-        public Material(Material source)
-        {
-            shader = source.shader;
-            color = source.color;
-            mainTexture = source.mainTexture;
-            name = source.name;
-            foreach (KeyValuePair<string, float> pair in source.m_Floats)
-            {
-                m_Floats[pair.Key] = pair.Value;
-            }
-        }
-
-        public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
 
         public int passCount
         {
@@ -337,13 +158,6 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value)
         {
-            m_Floats[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            float v;
-            return m_Floats.TryGetValue(name, out v) ? v : 0f;
         }
 
         public bool SetPass(int pass)
@@ -352,45 +166,15 @@ namespace UnityEngine
         }
     }
 
-    public class Renderer : Component
-    {
-        private bool m_Enabled = true;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
-
-        public bool isVisible
-        {
-            get { return m_Enabled && gameObject.activeInHierarchy; }
-        }
-
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public Material material { get; set; }
-
-        public Material sharedMaterial
-        {
-            get { return material; }
-            set { material = value; }
-        }
-    }
-
-    public class SpriteRenderer : Renderer
+    public class SpriteRenderer : Component
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 
     /// <summary>Immediate-mode drawing: every call does nothing.</summary>
     public static class GL
     {
-        public const int LINES = 1;
-        public const int TRIANGLES = 4;
         public const int QUADS = 7;
 
         public static void Begin(int mode)
@@ -401,27 +185,11 @@ namespace UnityEngine
         {
         }
 
-        public static void Vertex(Vector3 v)
-        {
-        }
-
         public static void Vertex3(float x, float y, float z)
         {
         }
 
-        public static void TexCoord(Vector3 v)
-        {
-        }
-
-        public static void TexCoord2(float x, float y)
-        {
-        }
-
         public static void TexCoord3(float x, float y, float z)
-        {
-        }
-
-        public static void Color(Color c)
         {
         }
 
@@ -452,29 +220,13 @@ namespace UnityEngine
         {
         }
 
-        public static void DrawRay(Vector3 from, Vector3 direction)
-        {
-        }
-
         public static void DrawSphere(Vector3 center, float radius)
-        {
-        }
-
-        public static void DrawWireSphere(Vector3 center, float radius)
-        {
-        }
-
-        public static void DrawCube(Vector3 center, Vector3 size)
-        {
-        }
-
-        public static void DrawWireCube(Vector3 center, Vector3 size)
         {
         }
     }
 
     /// <summary>
-    /// A Java object reached through JNI. Nothing runs: creations, calls and writes print an
+    /// A Java object reached through JNI. Nothing runs: creations and calls print an
     /// "[Android] ..." line describing them; reads return defaults, or new objects named after
     /// where they came from.
     /// </summary>
@@ -503,11 +255,6 @@ namespace UnityEngine
             m_Description = description;
         }
 
-        internal string Description
-        {
-            get { return m_Description; }
-        }
-
         public void Call(string methodName, params object[] args)
         {
             Print(m_Description + "." + methodName + "(" + DescribeAll(args) + ")");
@@ -520,35 +267,9 @@ namespace UnityEngine
             return Result<T>(m_Description + "." + methodName + "()");
         }
 
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Print(m_ClassName + "." + methodName + "(" + DescribeAll(args) + ")");
-        }
-
-        public T CallStatic<T>(string methodName, params object[] args)
-        {
-            Print(m_ClassName + "." + methodName + "(" + DescribeAll(args) + ")");
-            return Result<T>(m_ClassName + "." + methodName + "()");
-        }
-
-        public T Get<T>(string fieldName)
-        {
-            return Result<T>(m_Description + "." + fieldName);
-        }
-
-        public void Set<T>(string fieldName, T value)
-        {
-            Print(m_Description + "." + fieldName + " = " + Describe(value));
-        }
-
         public T GetStatic<T>(string fieldName)
         {
             return Result<T>(m_ClassName + "." + fieldName);
-        }
-
-        public void SetStatic<T>(string fieldName, T value)
-        {
-            Print(m_ClassName + "." + fieldName + " = " + Describe(value));
         }
 
         public void Dispose()
@@ -628,25 +349,6 @@ namespace UnityEngine
         {
             return defaultValue;
         }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            return defaultValue;
-        }
-
-        public static bool HasKey(string key)
-        {
-            return false;
-        }
-
-        public static void ForceUpdate()
-        {
-        }
     }
 
     /// <summary>The social platform front; Active starts as a local platform and may be replaced.</summary>
@@ -676,11 +378,6 @@ namespace UnityEngine
         {
             Active.ReportScore(score, board, callback);
         }
-
-        public static void ShowLeaderboardUI()
-        {
-            Active.ShowLeaderboardUI();
-        }
     }
 
     /// <summary>
@@ -699,11 +396,8 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             m_Fetch = Task.Run(() => Fetch(url));
         }
-
-        public string url { get; private set; }
 
         // The network runs in real time while the host runs frames as fast as it can: asking
         // waits up to one frame's time for the answer, so a frame-counted timeout stays real.
@@ -729,11 +423,6 @@ namespace UnityEngine
             get { return m_Done ? m_Error : null; }
         }
 
-        public byte[] bytes
-        {
-            get { return m_Done ? m_Bytes : new byte[0]; }
-        }
-
         public string text
         {
             get { return m_Done ? Encoding.UTF8.GetString(m_Bytes) : ""; }
@@ -756,11 +445,6 @@ namespace UnityEngine
         public static string EscapeURL(string s)
         {
             return System.Web.HttpUtility.UrlEncode(s, Encoding.UTF8);
-        }
-
-        public static string UnEscapeURL(string s)
-        {
-            return System.Web.HttpUtility.UrlDecode(s, Encoding.UTF8);
         }
 
         private async Task Fetch(string address)
@@ -790,7 +474,6 @@ namespace UnityEngine.SocialPlatforms
     public interface IUserProfile
     {
         string userName { get; }
-        string id { get; }
     }
 
     public interface ILocalUser : IUserProfile
@@ -798,8 +481,6 @@ namespace UnityEngine.SocialPlatforms
         bool authenticated { get; }
 
         void Authenticate(Action<bool> callback);
-
-        void Authenticate(Action<bool, string> callback);
     }
 
     public interface ISocialPlatform
@@ -809,8 +490,6 @@ namespace UnityEngine.SocialPlatforms
         void Authenticate(ILocalUser user, Action<bool> callback);
 
         void ReportScore(long score, string board, Action<bool> callback);
-
-        void ShowLeaderboardUI();
     }
 
     /// <summary>
@@ -859,18 +538,6 @@ namespace UnityEngine.SocialPlatforms
             }
         }
 
-        public void ShowLeaderboardUI()
-        {
-            string scores = string.Join(", ", m_Scores.Select(p => p.Key + ": " + p.Value));
-            Console.WriteLine("[Social] show leaderboard " + scores);
-        }
-
-        public long GetScore(string board)
-        {
-            long score;
-            return m_Scores.TryGetValue(board ?? "", out score) ? score : 0;
-        }
-
         private class LocalUser : ILocalUser
         {
             private readonly LocalSocialPlatform m_Platform;
@@ -885,27 +552,11 @@ namespace UnityEngine.SocialPlatforms
                 get { return "Local Player"; }
             }
 
-            public string id
-            {
-                get { return "local"; }
-            }
-
             public bool authenticated { get; set; }
 
             public void Authenticate(Action<bool> callback)
             {
                 m_Platform.Authenticate(this, callback);
-            }
-
-            public void Authenticate(Action<bool, string> callback)
-            {
-                m_Platform.Authenticate(this, ok =>
-                {
-                    if (callback != null)
-                    {
-                        callback(ok, ok ? null : "not signed in");
-                    }
-                });
             }
         }
     }

@@ -53,12 +53,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isKinematic
-        {
-            get { return m_BodyType == RigidbodyType2D.Kinematic; }
-            set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
-        }
-
         public Vector2 velocity
         {
             get { return m_Velocity; }
@@ -67,19 +61,6 @@ namespace UnityEngine
                 if (m_BodyType != RigidbodyType2D.Static)
                 {
                     m_Velocity = value;
-                }
-            }
-        }
-
-        /// <summary>Degrees per second about z.</summary>
-        public float angularVelocity
-        {
-            get { return m_AngularVelocity; }
-            set
-            {
-                if (m_BodyType != RigidbodyType2D.Static)
-                {
-                    m_AngularVelocity = value;
                 }
             }
         }
@@ -119,17 +100,6 @@ namespace UnityEngine
             set
             {
                 transform.position = new Vector3(value.x, value.y, transform.position.z);
-            }
-        }
-
-        /// <summary>Degrees about z.</summary>
-        public float rotation
-        {
-            get { return transform.eulerAngles.z; }
-            set
-            {
-                Vector3 e = transform.eulerAngles;
-                transform.rotation = Quaternion.Euler(e.x, e.y, value);
             }
         }
 
@@ -175,13 +145,6 @@ namespace UnityEngine
             {
                 m_Torque += torque;
             }
-        }
-
-        /// <summary>Moves the body there at the next physics step.</summary>
-        public void MovePosition(Vector2 target)
-        {
-            m_HasMoveTarget = true;
-            m_MoveTarget = target;
         }
 
         internal void Step(float dt, Vector2 gravity)
@@ -241,16 +204,6 @@ namespace UnityEngine
             float ex = Mathf.Max(Mathf.Abs(p.x - s.center.x) - s.half.x, 0f);
             float ey = Mathf.Max(Mathf.Abs(p.y - s.center.y) - s.half.y, 0f);
             return ex * ex + ey * ey <= s.radius * s.radius + 1e-9f;
-        }
-
-        public Vector2 ClosestPoint(Vector2 p)
-        {
-            Vector2 q = new Vector2(
-                Mathf.Clamp(p.x, center.x - half.x, center.x + half.x),
-                Mathf.Clamp(p.y, center.y - half.y, center.y + half.y));
-            Vector2 d = p - q;
-            float m = d.magnitude;
-            return m > radius ? q + d / m * radius : p;
         }
 
         /// <summary>
@@ -378,21 +331,6 @@ namespace UnityEngine
             get { return GetComponentInParent<Rigidbody2D>(); }
         }
 
-        public Bounds bounds
-        {
-            get
-            {
-                Shape2D s = WorldShape();
-                Vector2 size = (s.half + new Vector2(s.radius, s.radius)) * 2f;
-                return new Bounds(new Vector3(s.center.x, s.center.y, transform.position.z), new Vector3(size.x, size.y, 0f));
-            }
-        }
-
-        public bool OverlapPoint(Vector2 point)
-        {
-            return Shape2D.Contains(WorldShape(), point);
-        }
-
         internal Vector2 WorldCenter()
         {
             Vector3 c = transform.TransformPoint(new Vector3(m_Offset.x, m_Offset.y, 0f));
@@ -442,75 +380,17 @@ namespace UnityEngine
         }
     }
 
-    public struct ContactPoint2D
-    {
-        public Vector2 point;
-        public Vector2 normal;
-        public Collider2D collider;
-        public Collider2D otherCollider;
-    }
-
-    /// <summary>What OnCollisionEnter2D receives: the other collider seen from the receiver.</summary>
-    public class Collision2D
-    {
-        public Collider2D collider;
-        public Collider2D otherCollider;
-        public Rigidbody2D rigidbody;
-        public Rigidbody2D otherRigidbody;
-        public Vector2 relativeVelocity;
-        public ContactPoint2D[] contacts;
-
-        public GameObject gameObject
-        {
-            get { return collider != null ? collider.gameObject : null; }
-        }
-
-        public Transform transform
-        {
-            get { return collider != null ? collider.transform : null; }
-        }
-
-        public int contactCount
-        {
-            get { return contacts != null ? contacts.Length : 0; }
-        }
-
-        public ContactPoint2D GetContact(int index)
-        {
-            return contacts[index];
-        }
-    }
-
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
-        public Vector2 normal;
-        public Vector2 centroid;
         public float distance;
         public float fraction;
-
-        public Transform transform
-        {
-            get { return collider != null ? collider.transform : null; }
-        }
-
-        public Rigidbody2D rigidbody
-        {
-            get { return collider != null ? collider.attachedRigidbody : null; }
-        }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.collider != null;
-        }
     }
 
     public static class Physics2D
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         private static Vector2 s_Gravity = new Vector2(0f, -9.81f);
         private static HashSet<ColliderPair> s_Touching = new HashSet<ColliderPair>();
@@ -527,11 +407,6 @@ namespace UnityEngine
         {
             List<RaycastHit2D> hits = Cast(new Shape2D(origin, Vector2.zero, 0f), direction, distance, layerMask);
             return hits.Count > 0 ? hits[0] : new RaycastHit2D();
-        }
-
-        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            return Cast(new Shape2D(origin, Vector2.zero, 0f), direction, distance, layerMask).ToArray();
         }
 
         /// <summary>Angle is ignored. A zero distance is an overlap test at origin.</summary>
@@ -601,8 +476,6 @@ namespace UnityEngine
                 if (Shape2D.Contains(sum, shape.center))
                 {
                     t = 0f;
-                    Vector2 away = shape.center - target.ClosestPoint(shape.center);
-                    normal = dir != Vector2.zero ? -dir : (away.sqrMagnitude > 0f ? away.normalized : Vector2.up);
                 }
                 else
                 {
@@ -620,9 +493,6 @@ namespace UnityEngine
                 hit.collider = c;
                 hit.distance = t;
                 hit.fraction = float.IsInfinity(distance) || distance <= 0f ? 0f : t / distance;
-                hit.centroid = shape.center + dir * t;
-                hit.point = shape.half == Vector2.zero && shape.radius == 0f ? hit.centroid : target.ClosestPoint(hit.centroid);
-                hit.normal = normal;
                 hits.Add(hit);
             }
             return hits.OrderBy(h => h.distance).ToList();
@@ -630,7 +500,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Engine hook, run once a frame by the frame loop: moves the bodies, then sends
-        /// OnTriggerEnter2D / OnCollisionEnter2D for pairs that started to overlap this step.
+        /// OnTriggerEnter2D for pairs with a trigger that started to overlap this step.
         /// </summary>
         public static void Simulate(float step)
         {
@@ -698,11 +568,6 @@ namespace UnityEngine
                     Send(pair.a, "OnTriggerEnter2D", pair.b);
                     Send(pair.b, "OnTriggerEnter2D", pair.a);
                 }
-                else
-                {
-                    Send(pair.a, "OnCollisionEnter2D", MakeCollision(pair.a, pair.b));
-                    Send(pair.b, "OnCollisionEnter2D", MakeCollision(pair.b, pair.a));
-                }
             }
         }
 
@@ -714,31 +579,6 @@ namespace UnityEngine
         private static bool IsDynamic(Rigidbody2D rb)
         {
             return rb != null && rb.bodyType == RigidbodyType2D.Dynamic;
-        }
-
-        private static Collision2D MakeCollision(Collider2D self, Collider2D other)
-        {
-            Rigidbody2D selfBody = self.attachedRigidbody;
-            Rigidbody2D otherBody = other.attachedRigidbody;
-            Vector2 selfVelocity = selfBody != null ? selfBody.velocity : Vector2.zero;
-            Vector2 otherVelocity = otherBody != null ? otherBody.velocity : Vector2.zero;
-            Shape2D selfShape = self.WorldShape();
-            Shape2D otherShape = other.WorldShape();
-            Vector2 point = otherShape.ClosestPoint(selfShape.center);
-            Vector2 normal = selfShape.center - otherShape.center;
-            ContactPoint2D contact = new ContactPoint2D();
-            contact.point = point;
-            contact.normal = normal.sqrMagnitude > 0f ? normal.normalized : Vector2.up;
-            contact.collider = other;
-            contact.otherCollider = self;
-            Collision2D collision = new Collision2D();
-            collision.collider = other;
-            collision.otherCollider = self;
-            collision.rigidbody = otherBody;
-            collision.otherRigidbody = selfBody;
-            collision.relativeVelocity = otherVelocity - selfVelocity;
-            collision.contacts = new ContactPoint2D[] { contact };
-            return collision;
         }
 
         /// <summary>

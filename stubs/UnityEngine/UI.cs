@@ -8,8 +8,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public delegate void UnityAction<T0>(T0 arg0);
-
     public abstract class UnityEventBase
     {
         /// <summary>Listeners are called on a copy, so a listener may add or remove listeners.</summary>
@@ -31,11 +29,6 @@ namespace UnityEngine.Events
             m_Listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            m_Listeners.Remove(call);
-        }
-
         public void RemoveAllListeners()
         {
             m_Listeners.Clear();
@@ -46,62 +39,12 @@ namespace UnityEngine.Events
             Call(m_Listeners, listener => listener());
         }
     }
-
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        private readonly List<UnityAction<T0>> m_Listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call)
-        {
-            m_Listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            m_Listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            m_Listeners.Clear();
-        }
-
-        public void Invoke(T0 arg0)
-        {
-            Call(m_Listeners, listener => listener(arg0));
-        }
-    }
 }
 
 namespace UnityEngine
 {
-    public enum RenderMode
-    {
-        ScreenSpaceOverlay = 0,
-        ScreenSpaceCamera = 1,
-        WorldSpace = 2
-    }
-
-    public enum TextAnchor
-    {
-        UpperLeft = 0,
-        UpperCenter = 1,
-        UpperRight = 2,
-        MiddleLeft = 3,
-        MiddleCenter = 4,
-        MiddleRight = 5,
-        LowerLeft = 6,
-        LowerCenter = 7,
-        LowerRight = 8
-    }
-
     public class Canvas : Behaviour
     {
-        public RenderMode renderMode { get; set; }
-        public Camera worldCamera { get; set; }
-        public int sortingOrder { get; set; }
-        public float planeDistance { get; set; } = 100f;
-        public float scaleFactor { get; set; } = 1f;
     }
 }
 
@@ -110,32 +53,15 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         private Color m_Color = Color.white;
-        private bool m_RaycastTarget = true;
 
         public virtual Color color
         {
             get { return m_Color; }
             set { m_Color = value; }
         }
-
-        public virtual bool raycastTarget
-        {
-            get { return m_RaycastTarget; }
-            set { m_RaycastTarget = value; }
-        }
-
-        public RectTransform rectTransform
-        {
-            get { return transform as RectTransform; }
-        }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-        public bool maskable { get; set; } = true;
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         private string m_Text = "";
 
@@ -144,51 +70,16 @@ namespace UnityEngine.UI
             get { return m_Text; }
             set { m_Text = value ?? ""; }
         }
-
-        public Font font { get; set; }
-        public int fontSize { get; set; } = 14;
-        public TextAnchor alignment { get; set; }
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
-        private float m_FillAmount = 1f;
-
         public Sprite sprite { get; set; }
-
-        public float fillAmount
-        {
-            get { return m_FillAmount; }
-            set { m_FillAmount = Mathf.Clamp01(value); }
-        }
-
-        public void SetNativeSize()
-        {
-        }
-    }
-
-    public class Mask : UIBehaviour
-    {
-        public bool showMaskGraphic { get; set; } = true;
-    }
-
-    public class GraphicRaycaster : BaseRaycaster
-    {
     }
 
     public class CanvasScaler : UIBehaviour
     {
-        public enum ScaleMode
-        {
-            ConstantPixelSize = 0,
-            ScaleWithScreenSize = 1,
-            ConstantPhysicalSize = 2
-        }
-
-        public ScaleMode uiScaleMode { get; set; }
-        public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
         public float matchWidthOrHeight { get; set; }
-        public float scaleFactor { get; set; } = 1f;
     }
 
     public class Selectable : UIBehaviour
@@ -201,21 +92,13 @@ namespace UnityEngine.UI
             set { m_Interactable = value; }
         }
 
-        public Graphic targetGraphic { get; set; }
-
-        public Image image
-        {
-            get { return targetGraphic as Image; }
-            set { targetGraphic = value; }
-        }
-
         public virtual bool IsInteractable()
         {
             return m_Interactable;
         }
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent
         {
@@ -227,20 +110,6 @@ namespace UnityEngine.UI
         {
             get { return m_OnClick; }
             set { m_OnClick = value; }
-        }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            Press();
-        }
-
-        private void Press()
-        {
-            if (!IsActive() || !IsInteractable())
-            {
-                return;
-            }
-            m_OnClick.Invoke();
         }
 
         /// <summary>
@@ -280,14 +149,9 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float>
-        {
-        }
-
         private float m_MinValue;
         private float m_MaxValue = 1f;
         private float m_Value;
-        private SliderEvent m_OnValueChanged = new SliderEvent();
 
         public bool wholeNumbers { get; set; }
 
@@ -297,7 +161,7 @@ namespace UnityEngine.UI
             set
             {
                 m_MinValue = value;
-                Set(m_Value, false);
+                Set(m_Value);
             }
         }
 
@@ -307,29 +171,17 @@ namespace UnityEngine.UI
             set
             {
                 m_MaxValue = value;
-                Set(m_Value, false);
+                Set(m_Value);
             }
         }
 
         public float value
         {
             get { return m_Value; }
-            set { Set(value, true); }
+            set { Set(value); }
         }
 
-        public float normalizedValue
-        {
-            get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, m_Value); }
-            set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
-        }
-
-        public SliderEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        private void Set(float input, bool notify)
+        private void Set(float input)
         {
             float v = Mathf.Clamp(input, Mathf.Min(m_MinValue, m_MaxValue), Mathf.Max(m_MinValue, m_MaxValue));
             if (wholeNumbers)
@@ -341,82 +193,17 @@ namespace UnityEngine.UI
                 return;
             }
             m_Value = v;
-            if (notify)
-            {
-                m_OnValueChanged.Invoke(v);
-            }
         }
     }
 
     /// <summary>
-    /// Scroll view without inertia or clamping: content moves only by drags. Normalized
-    /// positions take the content's size (sizeDelta) against the viewport's (rect).
+    /// Scroll view without inertia or clamping: content moves only by drags.
     /// </summary>
     public class ScrollRect : UIBehaviour
     {
-        public class ScrollRectEvent : UnityEvent<Vector2>
-        {
-        }
-
-        private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
-
         public RectTransform content { get; set; }
-        public RectTransform viewport { get; set; }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
-        public bool inertia { get; set; } = true;
-        public Vector2 velocity { get; set; }
-
-        public ScrollRectEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
-        }
-
-        public Vector2 normalizedPosition
-        {
-            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set
-            {
-                horizontalNormalizedPosition = value.x;
-                verticalNormalizedPosition = value.y;
-            }
-        }
-
-        public float horizontalNormalizedPosition
-        {
-            get
-            {
-                float range = ScrollRange().x;
-                return range > 0f ? -content.anchoredPosition.x / range : 0f;
-            }
-            set
-            {
-                Vector2 p = content.anchoredPosition;
-                p.x = -value * ScrollRange().x;
-                SetContentPosition(p);
-            }
-        }
-
-        public float verticalNormalizedPosition
-        {
-            get
-            {
-                float range = ScrollRange().y;
-                return range > 0f ? 1f - content.anchoredPosition.y / range : 0f;
-            }
-            set
-            {
-                Vector2 p = content.anchoredPosition;
-                p.y = (1f - value) * ScrollRange().y;
-                SetContentPosition(p);
-            }
-        }
-
-        public void StopMovement()
-        {
-            velocity = Vector2.zero;
-        }
 
         /// <summary>
         /// Host helper, not Unity API: a one-finger drag by deltaPixels over the scroll view.
@@ -435,10 +222,8 @@ namespace UnityEngine.UI
 
             Vector2 start = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
             PointerEventData data = new PointerEventData(EventSystem.current);
-            data.button = PointerEventData.InputButton.Left;
             data.pressPosition = start;
             data.position = start;
-            data.pointerDrag = gameObject;
 
             foreach (Component handler in handlers)
             {
@@ -448,7 +233,6 @@ namespace UnityEngine.UI
                     begin.OnBeginDrag(data);
                 }
             }
-            data.dragging = true;
 
             if (IsActive() && content != null)
             {
@@ -464,7 +248,6 @@ namespace UnityEngine.UI
                 SetContentPosition(p);
             }
 
-            data.delta = deltaPixels;
             data.position = start + deltaPixels;
             foreach (Component handler in handlers)
             {
@@ -475,8 +258,6 @@ namespace UnityEngine.UI
                 }
             }
 
-            data.dragging = false;
-            data.delta = Vector2.zero;
             foreach (Component handler in handlers)
             {
                 IEndDragHandler end = handler as IEndDragHandler;
@@ -506,15 +287,6 @@ namespace UnityEngine.UI
                 return;
             }
             content.anchoredPosition = position;
-            m_OnValueChanged.Invoke(normalizedPosition);
-        }
-
-        private Vector2 ScrollRange()
-        {
-            RectTransform view = viewport != null ? viewport : transform as RectTransform;
-            Vector2 viewSize = view != null ? view.rect.size : Vector2.zero;
-            Vector2 contentSize = content != null ? content.sizeDelta : Vector2.zero;
-            return new Vector2(Mathf.Max(contentSize.x - viewSize.x, 0f), Mathf.Max(contentSize.y - viewSize.y, 0f));
         }
     }
 }

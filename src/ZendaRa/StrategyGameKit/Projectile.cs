@@ -298,7 +298,7 @@ namespace ZendaRa.StrategyGameKit
 
                 // The box takes the arrow's current velocity as its causer velocity, and with
                 // projectileData set it is rotated to match.
-                DamageBox.CreateDamageBox(damageBoxData, character, colliderPosition, direction, new Vector3(rgdbody2D.velocity.x, rgdbody2D.velocity.y, 0f), projectileData, target);
+                DamageBox.CreateDamageBox(damageBoxData, character, colliderPosition, direction, new Vector3(rgdbody2D.velocity.x, rgdbody2D.velocity.y, 0f), projectileData, target, attackData);
             }
         }
 
