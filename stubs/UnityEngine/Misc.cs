@@ -351,23 +351,10 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The social platform front; Active starts as a local platform and may be replaced.</summary>
+    /// <summary>The social platform front: the platform that was activated (Play Games here).</summary>
     public static class Social
     {
-        private static ISocialPlatform s_Active;
-
-        public static ISocialPlatform Active
-        {
-            get
-            {
-                if (s_Active == null)
-                {
-                    s_Active = new LocalSocialPlatform();
-                }
-                return s_Active;
-            }
-            set { s_Active = value; }
-        }
+        public static ISocialPlatform Active { get; set; }
 
         public static ILocalUser localUser
         {
@@ -490,74 +477,5 @@ namespace UnityEngine.SocialPlatforms
         void Authenticate(ILocalUser user, Action<bool> callback);
 
         void ReportScore(long score, string board, Action<bool> callback);
-    }
-
-    /// <summary>
-    /// The default platform: the local user signs in at once; reported scores are kept, best per
-    /// board; the leaderboard UI prints them.
-    /// </summary>
-    public class LocalSocialPlatform : ISocialPlatform
-    {
-        private readonly LocalUser m_User;
-        private readonly Dictionary<string, long> m_Scores = new Dictionary<string, long>();
-
-        public LocalSocialPlatform()
-        {
-            m_User = new LocalUser(this);
-        }
-
-        public ILocalUser localUser
-        {
-            get { return m_User; }
-        }
-
-        public void Authenticate(ILocalUser user, Action<bool> callback)
-        {
-            m_User.authenticated = true;
-            if (callback != null)
-            {
-                callback(true);
-            }
-        }
-
-        public void ReportScore(long score, string board, Action<bool> callback)
-        {
-            bool ok = m_User.authenticated;
-            if (ok)
-            {
-                long best;
-                if (!m_Scores.TryGetValue(board ?? "", out best) || score > best)
-                {
-                    m_Scores[board ?? ""] = score;
-                }
-                Console.WriteLine("[Social] report score " + score + " to " + board);
-            }
-            if (callback != null)
-            {
-                callback(ok);
-            }
-        }
-
-        private class LocalUser : ILocalUser
-        {
-            private readonly LocalSocialPlatform m_Platform;
-
-            public LocalUser(LocalSocialPlatform platform)
-            {
-                m_Platform = platform;
-            }
-
-            public string userName
-            {
-                get { return "Local Player"; }
-            }
-
-            public bool authenticated { get; set; }
-
-            public void Authenticate(Action<bool> callback)
-            {
-                m_Platform.Authenticate(this, callback);
-            }
-        }
     }
 }
