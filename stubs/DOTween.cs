@@ -265,20 +265,6 @@ namespace DG.Tweening
                 null, duration);
         }
 
-        /// <summary> Number of tweens not yet ended or killed. </summary>
-        public static int TotalPlayingTweens()
-        {
-            int n = 0;
-            foreach (Tween t in tweens)
-            {
-                if (!t.killed)
-                {
-                    n++;
-                }
-            }
-            return n;
-        }
-
         internal static T Add<T>(T tween, UnityEngine.Object target, float duration) where T : Tween
         {
             tween.duration = Math.Max(0f, duration);
@@ -320,12 +306,10 @@ namespace DG.Tweening
             tweens.RemoveAll(t => t.killed);
         }
 
-        /// <summary> Drops every tween without completing it (the engine may call it on reset). </summary>
-        public static int KillAll()
+        /// <summary> Drops every tween without completing it (the engine's reset). </summary>
+        public static void KillAll()
         {
-            int n = TotalPlayingTweens();
             tweens.Clear();
-            return n;
         }
 
         private static void Step(Tween tween, float deltaTime)

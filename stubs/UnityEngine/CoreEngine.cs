@@ -75,6 +75,7 @@ namespace UnityEngine
             ActiveSceneHandle = 1;
             s_NextSceneHandle = 2;
             Coroutines.Clear();
+            DG.Tweening.DOTween.KillAll();
             Time.Reset();
             Input.Reset();
             Camera.s_All.Clear();
