@@ -13,7 +13,7 @@ public static class Program
         TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
         Host.Start();
         string line;
-        while ((line = input.ReadLine()) != null && !Engine.QuitRequested)
+        while ((line = input.ReadLine()) != null)
         {
             line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#"))

@@ -101,18 +101,11 @@ namespace Spine.Unity
 {
     /// <summary>
     /// Plays animations by name on track 0. Setting AnimationName starts an entry whose animation
-    /// lasts SkeletonAnimation.AnimationDurations[name] seconds, or DefaultAnimationDuration (1 s)
-    /// for a name not listed; setting the name already playing with the same loop keeps the entry;
+    /// lasts one second; setting the name already playing with the same loop keeps the entry;
     /// an empty name clears the track. A name set in a layout starts playing in Awake.
     /// </summary>
     public class SkeletonAnimation : MonoBehaviour
     {
-        /// <summary> Seconds an animation lasts when AnimationDurations does not name it. </summary>
-        public static float DefaultAnimationDuration = 1f;
-
-        /// <summary> Length in seconds by animation name: a setting of the stand-in. </summary>
-        public static readonly Dictionary<string, float> AnimationDurations = new Dictionary<string, float>();
-
         public bool loop;
         public float timeScale = 1f;
         public Skeleton skeleton = new Skeleton();
@@ -155,12 +148,7 @@ namespace Spine.Unity
             {
                 return;
             }
-            float duration;
-            if (!AnimationDurations.TryGetValue(name, out duration))
-            {
-                duration = DefaultAnimationDuration;
-            }
-            state.SetAnimation(0, new Spine.Animation { name = name, duration = duration }, loop);
+            state.SetAnimation(0, new Spine.Animation { name = name, duration = 1f }, loop);
         }
     }
 

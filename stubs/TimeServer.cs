@@ -15,14 +15,7 @@ using System.Threading;
 public static class TimeServerStandIn
 {
     private static HttpListener listener;
-    private static string url;
     private static DateTime zeroPoint;
-
-    /// <summary> The address of the running server, or null. </summary>
-    public static string Url
-    {
-        get { return url; }
-    }
 
     /// <summary>
     /// Starts the server on 127.0.0.1 (port 0: a free port) and returns its address
@@ -44,11 +37,10 @@ public static class TimeServerStandIn
         l.Prefixes.Add("http://127.0.0.1:" + port + "/");
         l.Start();
         listener = l;
-        url = "http://127.0.0.1:" + port + "/time";
         var thread = new Thread(() => Serve(l));
         thread.IsBackground = true;
         thread.Start();
-        return url;
+        return "http://127.0.0.1:" + port + "/time";
     }
 
     /// <summary> Stops the server if it runs. </summary>
@@ -58,7 +50,6 @@ public static class TimeServerStandIn
         {
             listener.Close();
             listener = null;
-            url = null;
         }
     }
 

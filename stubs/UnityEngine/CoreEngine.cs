@@ -24,12 +24,6 @@ namespace UnityEngine
         static bool s_Started;
         static string s_DataFolder;
 
-        // Exceptions thrown by game code inside messages and coroutines (logged, not rethrown, as Unity does).
-        public static readonly List<Exception> Exceptions = new List<Exception>();
-
-        // Stops Run and the host's command loop when set.
-        public static bool QuitRequested { get; set; }
-
         // Folder of the Resources JSON files; default: Resources beside the program.
         public static string ResourcesFolder { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
 
@@ -84,8 +78,6 @@ namespace UnityEngine
             PlayerPrefs.Unload();
             Application.ResetState();
             Screen.ResetState();
-            Exceptions.Clear();
-            QuitRequested = false;
             s_DataFolder = null;
             s_Started = false;
             Random.Reseed();
@@ -131,7 +123,7 @@ namespace UnityEngine
             }
         }
 
-        // Steps frames until that many unscaled seconds have passed (stops early on QuitRequested).
+        // Steps frames until that many unscaled seconds have passed.
         public static void Run(float seconds)
         {
             double end = Time.s_UnscaledTime + seconds - 1e-6;
@@ -139,7 +131,7 @@ namespace UnityEngine
             {
                 Step();
             }
-            while (Time.s_UnscaledTime < end && !QuitRequested);
+            while (Time.s_UnscaledTime < end);
         }
 
         // Every live component of type T (interfaces too) on an object active in hierarchy, enabled or not, in scene order.
@@ -377,7 +369,6 @@ namespace UnityEngine
 
         internal static void LogException(Exception e)
         {
-            Exceptions.Add(e);
             string stack = e.StackTrace ?? "";
             string[] lines = stack.Split('\n');
             StringBuilder sb = new StringBuilder();

@@ -33,9 +33,6 @@ namespace UnityEngine
         static bool s_HasPendingTouch;
         static Touch s_PendingTouch;
         static bool s_ClearTouch;
-        static Vector2? s_PendingMouse;
-        static bool s_PendingMouseDown;
-        static bool s_HasPendingMouse;
         static readonly HashSet<KeyCode> s_PendingKeys = new HashSet<KeyCode>();
 
         // This frame's state.
@@ -44,8 +41,6 @@ namespace UnityEngine
         static readonly bool[] s_Mouse = new bool[3];
         static readonly bool[] s_MousePrev = new bool[3];
         static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
-
-        public static bool simulateMouseWithTouches { get; set; } = true;
 
         // ---- host setters (not Unity API) ----
 
@@ -63,14 +58,6 @@ namespace UnityEngine
             s_ClearTouch = true;
         }
 
-        // Mouse position (screen pixels) and left button state from the next frame on.
-        public static void SetMouse(Vector2 pos, bool down)
-        {
-            s_PendingMouse = pos;
-            s_PendingMouseDown = down;
-            s_HasPendingMouse = true;
-        }
-
         // The key is down (GetKeyDown) during the next frame only.
         public static void PressKey(KeyCode key) { s_PendingKeys.Add(key); }
 
@@ -78,8 +65,6 @@ namespace UnityEngine
         {
             s_HasPendingTouch = false;
             s_ClearTouch = false;
-            s_HasPendingMouse = false;
-            s_PendingMouse = null;
             s_PendingKeys.Clear();
             s_Touches.Clear();
             s_MousePosition = Vector3.zero;
@@ -99,7 +84,7 @@ namespace UnityEngine
             {
                 s_Touches.Clear();
                 s_ClearTouch = false;
-                if (simulateMouseWithTouches) s_Mouse[0] = false;
+                s_Mouse[0] = false;
             }
             if (s_HasPendingTouch)
             {
@@ -107,17 +92,9 @@ namespace UnityEngine
                 s_Touches.Clear();
                 s_Touches.Add(t);
                 s_HasPendingTouch = false;
-                if (simulateMouseWithTouches)
-                {
-                    s_MousePosition = t.position;
-                    s_Mouse[0] = t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled;
-                }
-            }
-            if (s_HasPendingMouse)
-            {
-                s_MousePosition = s_PendingMouse.Value;
-                s_Mouse[0] = s_PendingMouseDown;
-                s_HasPendingMouse = false;
+                // A touch is also the mouse, as on Unity's phones.
+                s_MousePosition = t.position;
+                s_Mouse[0] = t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled;
             }
         }
 
