@@ -894,14 +894,14 @@ namespace UnityEngine
     {
         internal static void ResetState()
         {
-            width = 1080;
-            height = 1920;
+            width = 1920;
+            height = 1080;
             sleepTimeout = SleepTimeout.SystemSetting;
         }
 
         // Settable by the host.
-        public static int width { get; set; } = 1080;
-        public static int height { get; set; } = 1920;
+        public static int width { get; set; } = 1920;
+        public static int height { get; set; } = 1080;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
