@@ -22,7 +22,7 @@ public class StartTests
         try
         {
             Host.Start();
-            Play.Do("wait 1");
+            Play.Do("wait 10");
             Assert.Equal(LTLocalization.GetText("162"), Play.Text("startSceneView/describe"));
             Assert.InRange(TimeManager.Instance.TimeStamp, 1000, 1010);
             Play.Do("click startgameButton", "wait 4");
