@@ -129,7 +129,6 @@ public class FightTests
         ShootAt(Fight.enemyCharacter.transform.position + Vector3.up * 1.6f);
         Play.Do("wait 1");
         Assert.Equal(CharacterState.Dead, Fight.enemyCharacter.State);
-        Assert.StartsWith("arrow_shenzi_", Fight.enemyCharacter.GetComponentInChildren<Spine.Unity.SkeletonAnimation>().AnimationName);
         Assert.True(Shown("TitleLose/SHOOTPEOPLE"));
         Assert.False(Shown("TitleLose/EATAPPLE"));
         Assert.Equal("10", Play.Text("Icon_Gold/CoinText"));

@@ -21,9 +21,10 @@ public class ModesTests
         Play.Do($"click {mode}/Button", "wait " + wait);
     }
 
-    // Touches, holds, then drags along the low arc that takes an arrow of the charged speed (rate
-    // units a second of hold, as of the drag's frame) from the bow to the target, and releases.
-    static void Lob(Vector3 target, string hold, float rate)
+    // Touches, holds, then drags along the low (or high, arc 1) arc that takes an arrow of the
+    // charged speed (rate units a second of hold, as of the drag's frame) from the bow to the
+    // target, and releases.
+    static void Lob(Vector3 target, string hold, float rate, int arc = -1)
     {
         Attacks bow = Fight.mainCharacter.Attacks;
         CharacterPartController parts = Fight.mainCharacter.characterPartController;
@@ -32,7 +33,7 @@ public class ModesTests
         for (int i = 0; i < 9; i++)
         {
             Vector3 d = target - parts.weaponShoot.position - 2 * new Vector3(Mathf.Cos(a), Mathf.Sin(a));
-            a = Mathf.Atan((v * v - Mathf.Sqrt(v * v * v * v - g * (g * d.x * d.x + 2 * d.y * v * v))) / (g * d.x));
+            a = Mathf.Atan((v * v + arc * Mathf.Sqrt(v * v * v * v - g * (g * d.x * d.x + 2 * d.y * v * v))) / (g * d.x));
         }
         Play.Do("drag " + Pixel(parts.rightArm.position, a), "release");
     }
@@ -87,11 +88,17 @@ public class ModesTests
         Play.Do("wait 1");
         Assert.InRange(Union.currArrow.position.x, -2, -0.2);
         Assert.Equal("Miss", Play.Text("FightSceneView/MissText"));
-        Lob(Fight.apple.transform.position, "0.25", 45);
-        Play.Do("wait 3");
+        // A steep lob takes the apple and falls on past the man's head.
+        Lob(Fight.apple.transform.position, "0.25", 45, 1);
+        Play.Do("wait 5");
         Assert.Equal(20, Profile.Coin);
         Assert.Equal("2", Play.Text("FightSceneView/LevelText"));
         Assert.Equal(7, Engine.All<Transform>().FindAll(t => t.name == "Obstacle(Clone)").Count);
+        Assert.NotEqual(CharacterState.Dead, Fight.enemyCharacter.State);
+        Lob(Fight.enemyCharacter.characterPartController.body.position, "0.25", 45, 1);
+        Play.Do("wait 3");
+        Assert.True(Shown("TitleLose/SHOOTPEOPLE"));
+        Assert.Equal("20", Play.Text("Icon_Gold/CoinText"));
     }
 
     [Fact]
@@ -125,7 +132,15 @@ public class ModesTests
         {
             Assert.Equal(DuelStateEnum.PlayerReady, Union.duelState.state);
             Lob(at ?? Fight.apple.transform.position, "0.6", 90);
-            Play.Do("wait 8");
+            float aim = 0;
+            for (int frame = 0; frame < 80; frame++)
+            {
+                Play.Do("wait 0.1");
+                aim += Union.duelState.state == DuelStateEnum.EnemyReady ? 0.1f : 0;
+            }
+            // The enemy, left a heart, takes its aiming time anew on every turn.
+            if (Fight.enemyCharacter.Heart > 0)
+                Assert.InRange(aim, 1.5, 3);
         }
     }
 

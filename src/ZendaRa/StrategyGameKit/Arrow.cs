@@ -4,20 +4,22 @@ using UnityEngine;
 namespace ZendaRa.StrategyGameKit
 {
     /// <summary>
-    /// The bow's arrow: hits the ground, defence and the other side's characters, and stops where
-    /// it lands. A landing that has not passed the other side's apple posts "ShootMiss"; a landing
-    /// of the player's arrow gives the next shot back, and in Duel each landing moves the turn on.
+    /// The bow's arrow: hits the ground, defence and the other side's characters (not once it has
+    /// taken their apple), and stops where it lands. A landing that has not passed the other side's
+    /// apple posts "ShootMiss"; a landing of the player's arrow gives the next shot back, and in
+    /// Duel each landing moves the turn on.
     /// </summary>
     public class Arrow : Projectile
     {
         private bool isHitApple;
+        private int targetLayer;
 
         protected override void SetLayerMask()
         {
             isHitApple = false;
             targetGroundLayer = LayerMask.NameToLayer("Ground");
-            string target = character.CharacterType == CharacterType.Player ? "Opponent" : "Player";
-            layerMask = 1 << targetGroundLayer | 1 << LayerMask.NameToLayer("Defence") | 1 << LayerMask.NameToLayer(target);
+            targetLayer = LayerMask.NameToLayer(character.CharacterType == CharacterType.Player ? "Opponent" : "Player");
+            layerMask = 1 << targetGroundLayer | 1 << LayerMask.NameToLayer("Defence") | 1 << targetLayer;
         }
 
         private void OnTriggerEnter2D(Collider2D other)
@@ -26,6 +28,7 @@ namespace ZendaRa.StrategyGameKit
             if (enabled && apple != null && apple.isPlayer != (character.CharacterType == CharacterType.Player))
             {
                 isHitApple = true;
+                layerMask &= ~(1 << targetLayer);
             }
         }
 
