@@ -69,12 +69,14 @@ public static class Host
         return Engine.All<T>().LastOrDefault(c => ("/" + Engine.Path(c.transform)).EndsWith("/" + path));
     }
 
-    // Active texts and buttons by path, and the scene's world objects with positions.
+    // Active texts, images and buttons by path, and the scene's world objects with positions.
     public static string Screen()
     {
         var sb = new System.Text.StringBuilder();
         foreach (Text text in Engine.All<Text>())
             sb.AppendLine("text   " + Engine.Path(text.transform) + " = " + text.text);
+        foreach (Image image in Engine.All<Image>())
+            sb.AppendLine("image  " + Engine.Path(image.transform));
         foreach (Button button in Engine.All<Button>())
             sb.AppendLine("button " + Engine.Path(button.transform) + (button.interactable ? "" : " (locked)"));
         foreach (GameObject root in Engine.AllObjects())

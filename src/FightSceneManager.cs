@@ -35,7 +35,7 @@ public class FightSceneManager : MonoBehaviour
     List<Transform> obstacles = null;
     float obstacleInitNum = 6;
     float obstacleHeight = 0.735f;
-    Vector3 mainCharacterPos;
+    public Vector3 mainCharacterPos;
     float stonePositionX = 24;
     Vector3 preEnemyPos;
     bool isDuelFinishDelay = false;

@@ -246,9 +246,10 @@ public class FightSceneView : BaseView
         }
         else
         {
-            // Horizontal gap between the two characters. Convert.ToInt32 rounds half to even, so
-            // 12.5 shows "12 FT" and 13.5 shows "14 FT".
-            var dis = Mathf.Abs(FightSceneManager.instance.mainCharacter.transform.position.x - FightSceneManager.instance.enemyCharacter.transform.position.x);
+            // Horizontal gap between the player's round position (where ResetDistance moves him)
+            // and the opponent. Convert.ToInt32 rounds half to even, so 12.5 shows "12 FT" and
+            // 13.5 shows "14 FT".
+            var dis = Mathf.Abs(FightSceneManager.instance.mainCharacterPos.x - FightSceneManager.instance.enemyCharacter.transform.position.x);
             Length_Text.text = Convert.ToInt32(dis).ToString() + " FT";
         }
         playerLifeRes = GameData.Instance.dataUnion.mainCharacter.Heart;

@@ -77,10 +77,13 @@ public class FightTests
     public void HittingAppleRewardsAdvancesAndUnlocksMove()
     {
         Classical();
+        // The gap to where each round moves the player, 1.25 farther a round, rounded half to even.
+        string[] gaps = { "17 FT", "18 FT", "20 FT" };
         for (int round = 0; round < 3; round++)
         {
             ShootAt(Fight.apple.transform.position);
             Play.Do("wait 2");
+            Assert.Equal(gaps[round], Play.Text("FightSceneView/LengthText"));
         }
         Assert.Equal(10 + 20 + 30, Profile.Coin);
         Assert.Equal(60, Union.currCoinReward);

@@ -1,5 +1,6 @@
 // The four other modes, unlocked and played from the home screen through the host's commands.
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using ZendaRa.StrategyGameKit;
@@ -49,6 +50,9 @@ public class ModesTests
     }
 
     static bool Shown(string path) => Host.Find<Transform>(path) != null;
+
+    // The heart icons of a side (PlayerLife or EnemyLife) that the host's screen lists.
+    static int Hearts(string side) => Host.Screen().Split('\n').Count(l => l.StartsWith("image") && l.Contains("/Mode5/" + side + "/"));
 
     [Fact]
     public void MoveTargetRidesAndAHitScoresAndSpeedsUp()
@@ -148,12 +152,16 @@ public class ModesTests
     public void DuelTurnsTakeHeartsAndTheWinPaysAndOpensTheEndScreen()
     {
         Mode("Duel", "6");
-        Turns(3);
+        Assert.Equal(3, Hearts("PlayerLife"));
+        Assert.Equal(3, Hearts("EnemyLife"));
+        Turns(1);
+        Assert.Equal(2, Hearts("PlayerLife"));
+        Assert.Equal(2, Hearts("EnemyLife"));
+        Turns(2);
         Assert.Equal(1, Fight.mainCharacter.Heart);
         Assert.Equal(0, Fight.enemyCharacter.Heart);
-        Assert.True(Shown("Mode5/PlayerLife/3"));
-        Assert.False(Shown("Mode5/PlayerLife/4"));
-        Assert.False(Shown("Mode5/EnemyLife/3"));
+        Assert.Equal(1, Hearts("PlayerLife"));
+        Assert.Equal(0, Hearts("EnemyLife"));
         Assert.Equal(50, Profile.Coin);
         Play.Do("click WINButtons/Restart_Button", "wait 6");
         Assert.False(Shown("VersusModeEndView"));
