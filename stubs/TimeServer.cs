@@ -77,7 +77,9 @@ public static class TimeServerStandIn
                 HttpListenerResponse response = context.Response;
                 if (context.Request.HttpMethod == "GET")
                 {
-                    byte[] body = Encoding.UTF8.GetBytes("{\"status\":true,\"time\":" + Now + "}");
+                    string text = "{\"status\":true,\"time\":" + Now + "}";
+                    Console.WriteLine("[TimeServer] answered " + text);
+                    byte[] body = Encoding.UTF8.GetBytes(text);
                     response.StatusCode = 200;
                     response.ContentType = "application/json";
                     response.ContentLength64 = body.Length;

@@ -7,12 +7,13 @@ using ZendaRa;
 
 public class StartTests
 {
-    // Sets useServerTime on the framework prefab that the start scene will make.
+    // Points the game at the time server's address and turns server time on, as the host's
+    // --time-server does.
     static void UseServerTime(string url)
     {
         Play.FreshData();
         Environment.SetEnvironmentVariable("GAME_TIME_SERVER_URL", url);
-        Resources.Load<GameObject>("Prefab/FrameWork").GetComponent<ZendaRaFramework>().useServerTime = true;
+        Program.UseTimeServer();
     }
 
     [Fact]
