@@ -33,7 +33,6 @@ namespace DG.Tweening
     /// </summary>
     public enum Ease
     {
-        Linear,
         OutQuad,
         InCubic,
     }
@@ -41,7 +40,6 @@ namespace DG.Tweening
     /// <summary> How a path runs through its points. </summary>
     public enum PathType
     {
-        Linear,
         CatmullRom,
     }
 
@@ -78,8 +76,6 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.Linear:
-                    return t;
                 case Ease.InCubic:
                     return t * t * t;
                 default:
@@ -169,11 +165,11 @@ namespace DG.Tweening
 
         /// <summary>
         /// Moves along a path that starts at the transform's position when the tween starts and runs
-        /// through every given point, at constant speed along the path's length. CatmullRom gives a
-        /// smooth curve through the points (each segment sampled `resolution` times), Linear straight
-        /// lines. The mode and the gizmo colour change nothing here.
+        /// through every given point, at constant speed along the path's length: a CatmullRom curve
+        /// through the points, each segment sampled `resolution` times. The mode and the gizmo colour
+        /// change nothing here.
         /// </summary>
-        public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear,
+        public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType,
             PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
         {
             Vector3[] samples = null;
@@ -190,7 +186,7 @@ namespace DG.Tweening
                             points.Add(p);
                         }
                     }
-                    samples = SamplePath(points, pathType, pathType == PathType.CatmullRom ? Math.Max(1, resolution) : 1);
+                    samples = SamplePath(points, Math.Max(1, resolution));
                     lengths = new float[samples.Length];
                     for (int i = 1; i < samples.Length; i++)
                     {
@@ -201,7 +197,7 @@ namespace DG.Tweening
                 target, duration);
         }
 
-        private static Vector3[] SamplePath(List<Vector3> points, PathType pathType, int resolution)
+        private static Vector3[] SamplePath(List<Vector3> points, int resolution)
         {
             var samples = new List<Vector3> { points[0] };
             for (int i = 0; i < points.Count - 1; i++)
@@ -213,7 +209,7 @@ namespace DG.Tweening
                 for (int s = 1; s <= resolution; s++)
                 {
                     float u = (float)s / resolution;
-                    samples.Add(s == resolution ? p2 : pathType == PathType.CatmullRom ? CatmullRom(p0, p1, p2, p3, u) : p1 + (p2 - p1) * u);
+                    samples.Add(s == resolution ? p2 : CatmullRom(p0, p1, p2, p3, u));
                 }
             }
             return samples.ToArray();
@@ -278,7 +274,7 @@ namespace DG.Tweening
         /// Steps every tween by deltaTime (scaled time). Called by the engine's frame loop once per
         /// frame, after physics.
         /// </summary>
-        public static void ManualUpdate(float deltaTime, float unscaledDeltaTime)
+        public static void ManualUpdate(float deltaTime)
         {
             Tween[] current = tweens.ToArray();
             foreach (Tween tween in current)

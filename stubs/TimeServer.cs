@@ -18,20 +18,17 @@ public static class TimeServerStandIn
     private static DateTime zeroPoint;
 
     /// <summary>
-    /// Starts the server on 127.0.0.1 (port 0: a free port) and returns its address
+    /// Starts the server on a free port of 127.0.0.1 and returns its address
     /// "http://127.0.0.1:PORT/time". zero is the time zero point (default 1970-01-01, unspecified
     /// kind, like DateTime.Now's reckoning). A running server is stopped first.
     /// </summary>
-    public static string Start(int port = 0, DateTime? zero = null)
+    public static string Start(DateTime? zero = null)
     {
         Stop();
-        if (port == 0)
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-        }
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
         zeroPoint = zero ?? new DateTime(1970, 1, 1);
         var l = new HttpListener();
         l.Prefixes.Add("http://127.0.0.1:" + port + "/");

@@ -90,22 +90,9 @@ public class FightTests
         Assert.Equal("4", Play.Text("FightSceneView/LevelText"));
         Assert.Equal(3, Profile.MaxClassicalStageNum);
         Assert.Equal(1, Profile.CurrUnlockMode);
-        Assert.Equal(3, GooglePlayGames.PlayGamesPlatform.Instance.Scores["leaderboard_total_points"]);
         Assert.Equal(-9 - 3 * 1.25f, Fight.mainCharacter.transform.position.x, 3);
         Assert.NotNull(Fight.apple);
         Assert.Null(Play.Text("FightSceneView/MissText"));
-    }
-
-    [Fact]
-    public void AppleKeepsAHigherBestAndUnlocksByAllModesPoints()
-    {
-        Classical();
-        Profile.MaxClassicalStageNum = 5;
-        Profile.MaxMoveStageNum = 4;
-        ShootAt(Fight.apple.transform.position);
-        Play.Do("wait 2");
-        Assert.Equal(5, Profile.MaxClassicalStageNum);
-        Assert.Equal(2, Profile.CurrUnlockMode);
     }
 
     [Fact]

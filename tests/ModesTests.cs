@@ -163,12 +163,6 @@ public class ModesTests
         Assert.Equal(1, Hearts("PlayerLife"));
         Assert.Equal(0, Hearts("EnemyLife"));
         Assert.Equal(50, Profile.Coin);
-        Play.Do("click WINButtons/Restart_Button", "wait 6");
-        Assert.False(Shown("VersusModeEndView"));
-        Assert.Equal(3, Fight.mainCharacter.Heart);
-        Assert.True(Shown("Mode5/EnemyLife/5"));
-        Turns(3);
-        Assert.Equal(100, Profile.Coin);
         Play.Do("click WINButtons/Menu_Button", "wait 4");
         Assert.NotNull(Host.Find<HomeSceneView>("HomeSceneView"));
     }

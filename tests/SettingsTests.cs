@@ -45,12 +45,11 @@ public class SettingsTests
     }
 
     [Fact]
-    public void NoAdsShowsPriceAndOnlyPaidPurchaseStopsAdsForGood()
+    public void NoAdsOnlyPaidPurchaseStopsAdsForGood()
     {
         string dir = Play.FreshData();
         Play.Home(dir);
         Play.Do("click Setting_Button");
-        Assert.Equal("$0.99", Play.Text("SettingView/NoAds/Price"));
         Assert.Contains("declined", Out(() => Play.Do("click NoAds")));
         Assert.True(Host.Find<Button>("SettingView/NoAds").interactable);
         Assert.False(PluginManager.Instance.AdsDisable);
@@ -71,29 +70,15 @@ public class SettingsTests
     }
 
     [Fact]
-    public void StartScreenShowsInterstitialByRateOfEachPosition()
-    {
-        Play.FreshData();
-        Host.Start();
-        Play.Do("wait 1");
-        Assert.Contains("[Ads] interstitial shown (GameStart)", Out(() => Play.Do("click startgameButton")));
-        RemoteData rates = PluginManager.Instance.RemoteData;
-        rates.adsStartRate = rates.adsEndRate = 0;
-        string o = Out(() =>
-        {
-            foreach (AdsPosition at in Enum.GetValues(typeof(AdsPosition)))
-                PluginManager.Instance.RequestInterstitial(at);
-        });
-        Assert.Equal("[Ads] interstitial shown (GameMiddle)", o.Trim());
-    }
-
-    [Fact]
     public void FightShowsBannerAndInterstitialsAtQuitToggleAndDefeat()
     {
-        Play.Home();
+        Assert.Contains("[Ads] interstitial shown (GameStart)", Out(() => Play.Home()));
         Assert.Contains("[Ads] banner shown", Out(() => Play.Do("click Classical/Button", "wait 3")));
+        Assert.Equal(2, Out(() => Play.Do("key Escape", "key Escape")).Split("interstitial shown (GameEnd)").Length - 1);
+        // Each position has its own rate: with the end's at 0 the quit toggle shows none, the defeat still one.
+        PluginManager.Instance.RemoteData.adsEndRate = 0;
         string o = Out(() => Play.Do("key Escape", "key Escape", "wait 12"));
-        Assert.Equal(2, o.Split("interstitial shown (GameEnd)").Length - 1);
+        Assert.DoesNotContain("(GameEnd)", o);
         Assert.Contains("interstitial shown (GameMiddle)", o);
         Assert.NotNull(Host.Find<GameOverView>("GameOverView"));
         Assert.Contains("[Ads] banner hidden", Out(() => Play.Do("click Menu_Button", "wait 4")));

@@ -19,7 +19,7 @@ public class StartTests
     [Fact]
     public void LaunchTakesServerTimeAndStartButtonOpensHome()
     {
-        UseServerTime(TimeServerStandIn.Start(0, DateTime.Now.AddSeconds(-1000)));
+        UseServerTime(TimeServerStandIn.Start(DateTime.Now.AddSeconds(-1000)));
         try
         {
             Host.Start();

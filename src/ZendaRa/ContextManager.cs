@@ -24,11 +24,6 @@ namespace ZendaRa
 
         public void Pop()
         {
-            if (contextStack.Count == 0)
-            {
-                return;
-            }
-
             BaseContext curContext = contextStack.Pop();
             UIManager.Instance.GetSingleUI(curContext.ViewType).OnExit(curContext);
 

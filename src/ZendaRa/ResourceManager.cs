@@ -53,16 +53,11 @@ namespace ZendaRa
         }
 
         /// <summary>
-        /// Deactivates the object and keeps it for the next request; returning it twice keeps it
-        /// once.
+        /// Deactivates the object and keeps it for the next request.
         /// </summary>
         public void ReturnObjectToPool(GameObject obj)
         {
             PoolObject poolObject = obj.GetComponent<PoolObject>();
-            if (poolObject.isPooled)
-            {
-                return;
-            }
             poolObject.isPooled = true;
             obj.SetActive(false);
             poolDictionary[poolObject.poolName].Push(obj);

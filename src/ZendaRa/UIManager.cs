@@ -31,10 +31,6 @@ namespace ZendaRa
                 return view;
             }
 
-            if (canvas == null)
-            {
-                canvas = GameObject.Find("Canvas").transform;
-            }
             GameObject viewObject = GameObject.Instantiate(Resources.Load<GameObject>(uiType.Path), canvas);
             viewObject.name = uiType.Name;
             view = viewObject.GetComponent<BaseView>();

@@ -12,7 +12,6 @@ namespace UnityEngine
 
         public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
         public float depth;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
         float m_Aspect = -1f;
@@ -67,17 +66,16 @@ namespace UnityEngine
         public int pixelHeight { get { return (int)(Screen.height * rect.height); } }
         public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, pixelWidth, pixelHeight); } }
 
-        // Half extents of the view at distance z in front of the camera.
-        Vector2 HalfExtents(float z)
+        // Half extents of the view; the game's cameras are orthographic.
+        Vector2 HalfExtents()
         {
-            float halfH = orthographic ? orthographicSize : Math.Abs(z) * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-            return new Vector2(halfH * aspect, halfH);
+            return new Vector2(orthographicSize * aspect, orthographicSize);
         }
 
         // Viewport (0..1, z = distance in front of the camera) to world.
         public Vector3 ViewportToWorldPoint(Vector3 v)
         {
-            Vector2 half = HalfExtents(v.z);
+            Vector2 half = HalfExtents();
             Vector3 local = new Vector3((v.x * 2f - 1f) * half.x, (v.y * 2f - 1f) * half.y, v.z);
             return transform.position + transform.rotation * local;
         }

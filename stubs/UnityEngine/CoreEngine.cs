@@ -107,7 +107,7 @@ namespace UnityEngine
                 }
                 try
                 {
-                    DG.Tweening.DOTween.ManualUpdate(Time.deltaTime, Time.unscaledDeltaTime);
+                    DG.Tweening.DOTween.ManualUpdate(Time.deltaTime);
                 }
                 catch (Exception e)
                 {

@@ -23,8 +23,7 @@ namespace UnityEngine
     {
         Escape = 27,
         Space = 32,
-        K = 107, Q = 113, W = 119,
-        Mouse0 = 323, Mouse2 = 325
+        K = 107, Q = 113, W = 119
     }
 
     public static class Input
@@ -38,8 +37,6 @@ namespace UnityEngine
         // This frame's state.
         static readonly List<Touch> s_Touches = new List<Touch>();
         static Vector3 s_MousePosition;
-        static readonly bool[] s_Mouse = new bool[3];
-        static readonly bool[] s_MousePrev = new bool[3];
         static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
 
         // ---- host setters (not Unity API) ----
@@ -68,13 +65,11 @@ namespace UnityEngine
             s_PendingKeys.Clear();
             s_Touches.Clear();
             s_MousePosition = Vector3.zero;
-            for (int i = 0; i < 3; i++) s_Mouse[i] = s_MousePrev[i] = false;
             s_KeysDown.Clear();
         }
 
         internal static void BeginFrame()
         {
-            Array.Copy(s_Mouse, s_MousePrev, 3);
             s_KeysDown.Clear();
             foreach (KeyCode k in s_PendingKeys) s_KeysDown.Add(k);
             s_PendingKeys.Clear();
@@ -84,7 +79,6 @@ namespace UnityEngine
             {
                 s_Touches.Clear();
                 s_ClearTouch = false;
-                s_Mouse[0] = false;
             }
             if (s_HasPendingTouch)
             {
@@ -94,7 +88,6 @@ namespace UnityEngine
                 s_HasPendingTouch = false;
                 // A touch is also the mouse, as on Unity's phones.
                 s_MousePosition = t.position;
-                s_Mouse[0] = t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled;
             }
         }
 
@@ -124,11 +117,8 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return s_MousePosition; } }
 
-        public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && s_Mouse[button] && !s_MousePrev[button]; }
-
         public static bool GetKeyDown(KeyCode key)
         {
-            if (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2) return GetMouseButtonDown(key - KeyCode.Mouse0);
             return s_KeysDown.Contains(key);
         }
     }

@@ -1,27 +1,8 @@
-// Stand-in for Unity's EventSystems (UGUI): the current event system, its selection, pointer data and handler interfaces.
+// Stand-in for Unity's EventSystems (UGUI): the current event system, its selection, and pointer data.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
 {
-    public interface IEventSystemHandler
-    {
-    }
-
-    public interface IBeginDragHandler : IEventSystemHandler
-    {
-        void OnBeginDrag(PointerEventData eventData);
-    }
-
-    public interface IDragHandler : IEventSystemHandler
-    {
-        void OnDrag(PointerEventData eventData);
-    }
-
-    public interface IEndDragHandler : IEventSystemHandler
-    {
-        void OnEndDrag(PointerEventData eventData);
-    }
-
     public class UIBehaviour : MonoBehaviour
     {
         public virtual bool IsActive()

@@ -71,16 +71,12 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays placeholder clips: each play that is not muted prints "[Audio] play &lt;clip name&gt;".
+    /// Plays placeholder clips: each play prints "[Audio] play &lt;clip name&gt;".
     /// </summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
 
         public void Play()
         {
@@ -110,18 +106,7 @@ namespace UnityEngine
 
         private void Announce(AudioClip played)
         {
-            if (!mute)
-            {
-                Console.WriteLine("[Audio] play " + played.name);
-            }
-        }
-
-        private void OnEnable()
-        {
-            if (playOnAwake && clip != null)
-            {
-                Play();
-            }
+            Console.WriteLine("[Audio] play " + played.name);
         }
     }
 

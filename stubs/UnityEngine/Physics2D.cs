@@ -30,8 +30,6 @@ namespace UnityEngine
         private float m_AngularVelocity;
         private float m_GravityScale = 1f;
         private float m_Mass = 1f;
-        private float m_Inertia;
-        private bool m_Simulated = true;
         private Vector2 m_Force;
         private float m_Torque;
         private bool m_HasMoveTarget;
@@ -69,25 +67,6 @@ namespace UnityEngine
         {
             get { return m_GravityScale; }
             set { m_GravityScale = value; }
-        }
-
-        public float mass
-        {
-            get { return m_Mass; }
-            set { m_Mass = Mathf.Max(value, 0.0001f); }
-        }
-
-        /// <summary>Half the mass unless set.</summary>
-        public float inertia
-        {
-            get { return m_Inertia > 0f ? m_Inertia : m_Mass * 0.5f; }
-            set { m_Inertia = value; }
-        }
-
-        public bool simulated
-        {
-            get { return m_Simulated; }
-            set { m_Simulated = value; }
         }
 
         public Vector2 position
@@ -130,7 +109,7 @@ namespace UnityEngine
             AddTorque(arm.x * force.y - arm.y * force.x, mode);
         }
 
-        /// <summary>Torque in newton metres; turns into degrees per second through inertia.</summary>
+        /// <summary>Torque in newton metres; turns into degrees per second through the inertia, half the mass.</summary>
         public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
         {
             if (m_BodyType != RigidbodyType2D.Dynamic)
@@ -139,7 +118,7 @@ namespace UnityEngine
             }
             if (mode == ForceMode2D.Impulse)
             {
-                m_AngularVelocity += torque / inertia * Mathf.Rad2Deg;
+                m_AngularVelocity += torque / (m_Mass * 0.5f) * Mathf.Rad2Deg;
             }
             else
             {
@@ -161,7 +140,7 @@ namespace UnityEngine
             if (m_BodyType == RigidbodyType2D.Dynamic)
             {
                 m_Velocity += gravity * m_GravityScale * dt + m_Force / m_Mass * dt;
-                m_AngularVelocity += m_Torque / inertia * Mathf.Rad2Deg * dt;
+                m_AngularVelocity += m_Torque / (m_Mass * 0.5f) * Mathf.Rad2Deg * dt;
             }
             m_Force = Vector2.zero;
             m_Torque = 0f;
@@ -401,8 +380,6 @@ namespace UnityEngine
             set { s_Gravity = value; }
         }
 
-        public static bool queriesHitTriggers = true;
-
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             List<RaycastHit2D> hits = Cast(new Shape2D(origin, Vector2.zero, 0f), direction, distance, layerMask);
@@ -433,18 +410,13 @@ namespace UnityEngine
             return count;
         }
 
-        /// <summary>Colliders that take part in physics: enabled, on an active object, body simulated.</summary>
+        /// <summary>Colliders that take part in physics: enabled, on an active object.</summary>
         private static List<Collider2D> LiveColliders()
         {
             List<Collider2D> list = new List<Collider2D>();
             foreach (Collider2D c in Engine.All<Collider2D>())
             {
                 if (c == null || !c.enabled)
-                {
-                    continue;
-                }
-                Rigidbody2D rb = c.attachedRigidbody;
-                if (rb != null && !rb.simulated)
                 {
                     continue;
                 }
@@ -465,7 +437,7 @@ namespace UnityEngine
             }
             foreach (Collider2D c in LiveColliders())
             {
-                if ((layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !queriesHitTriggers))
+                if ((layerMask & (1 << c.gameObject.layer)) == 0)
                 {
                     continue;
                 }
@@ -510,7 +482,7 @@ namespace UnityEngine
             }
             foreach (Rigidbody2D rb in Engine.All<Rigidbody2D>().ToList())
             {
-                if (rb != null && rb.simulated)
+                if (rb != null)
                 {
                     rb.Step(step, s_Gravity);
                 }

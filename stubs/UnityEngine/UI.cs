@@ -149,50 +149,12 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        private float m_MinValue;
-        private float m_MaxValue = 1f;
         private float m_Value;
-
-        public bool wholeNumbers { get; set; }
-
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set
-            {
-                m_MinValue = value;
-                Set(m_Value);
-            }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set
-            {
-                m_MaxValue = value;
-                Set(m_Value);
-            }
-        }
 
         public float value
         {
             get { return m_Value; }
-            set { Set(value); }
-        }
-
-        private void Set(float input)
-        {
-            float v = Mathf.Clamp(input, Mathf.Min(m_MinValue, m_MaxValue), Mathf.Max(m_MinValue, m_MaxValue));
-            if (wholeNumbers)
-            {
-                v = Mathf.Round(v);
-            }
-            if (v == m_Value)
-            {
-                return;
-            }
-            m_Value = v;
+            set { m_Value = Mathf.Clamp01(value); }
         }
     }
 
@@ -206,34 +168,12 @@ namespace UnityEngine.UI
         public bool vertical { get; set; } = true;
 
         /// <summary>
-        /// Host helper, not Unity API: a one-finger drag by deltaPixels over the scroll view.
-        /// Sends begin-drag, drag and end-drag to the active drag handlers on this object and on
-        /// the content; when this ScrollRect is active and enabled, the content's anchoredPosition
-        /// moves by the delta along the enabled axes.
+        /// Host helper, not Unity API: a one-finger drag by deltaPixels over the scroll view. When
+        /// this ScrollRect is active and enabled, the content's anchoredPosition moves by the delta
+        /// along the enabled axes.
         /// </summary>
         public void HostScroll(Vector2 deltaPixels)
         {
-            List<Component> handlers = new List<Component>();
-            CollectHandlers(gameObject, handlers);
-            if (content != null && content.gameObject != gameObject)
-            {
-                CollectHandlers(content.gameObject, handlers);
-            }
-
-            Vector2 start = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
-            PointerEventData data = new PointerEventData(EventSystem.current);
-            data.pressPosition = start;
-            data.position = start;
-
-            foreach (Component handler in handlers)
-            {
-                IBeginDragHandler begin = handler as IBeginDragHandler;
-                if (begin != null && handler != null)
-                {
-                    begin.OnBeginDrag(data);
-                }
-            }
-
             if (IsActive() && content != null)
             {
                 Vector2 p = content.anchoredPosition;
@@ -245,48 +185,8 @@ namespace UnityEngine.UI
                 {
                     p.y += deltaPixels.y;
                 }
-                SetContentPosition(p);
+                content.anchoredPosition = p;
             }
-
-            data.position = start + deltaPixels;
-            foreach (Component handler in handlers)
-            {
-                IDragHandler drag = handler as IDragHandler;
-                if (drag != null && handler != null)
-                {
-                    drag.OnDrag(data);
-                }
-            }
-
-            foreach (Component handler in handlers)
-            {
-                IEndDragHandler end = handler as IEndDragHandler;
-                if (end != null && handler != null)
-                {
-                    end.OnEndDrag(data);
-                }
-            }
-        }
-
-        private static void CollectHandlers(GameObject target, List<Component> handlers)
-        {
-            foreach (Component component in target.GetComponents<Component>())
-            {
-                Behaviour behaviour = component as Behaviour;
-                if (component is IEventSystemHandler && (behaviour == null || behaviour.isActiveAndEnabled))
-                {
-                    handlers.Add(component);
-                }
-            }
-        }
-
-        private void SetContentPosition(Vector2 position)
-        {
-            if (content.anchoredPosition == position)
-            {
-                return;
-            }
-            content.anchoredPosition = position;
         }
     }
 }
