@@ -83,6 +83,15 @@ public class AdsAndCoinDisplay : MonoBehaviour {
 		return transform.Find(path).GetComponent<T>();
 	}
 
+	// Enabled again after OnDisable: subscribes again and shows the counts missed meanwhile. The
+	// first time, coinText is not yet found and Start subscribes.
+	void OnEnable() {
+		if (coinText != null) {
+			GameData.Instance.profileData.goldRefreshEvent += refresh;
+			refresh();
+		}
+	}
+
 	void OnDisable() {
 		GameData.Instance.profileData.goldRefreshEvent -= refresh;
 	}

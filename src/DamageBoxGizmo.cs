@@ -4,6 +4,7 @@ using UnityEngine;
 /// Editor-only outline of a BoxCollider2D or CircleCollider2D on the same object, drawn in the
 /// object's local space.
 /// </summary>
+[ExecuteInEditMode]
 public class DamageBoxGizmo : MonoBehaviour
 {
     private BoxCollider2D boxCollider2D;
@@ -61,10 +62,10 @@ public class DamageBoxGizmo : MonoBehaviour
             endPoint = new Vector3(offset.x - size.x / 2, offset.y - size.y / 2, 0);
             Gizmos.DrawLine(beginPoint, endPoint);
         }
-        else
+        else if (circleCollider2D != null)
         {
             offset = circleCollider2D.offset;
-            Gizmos.DrawSphere((Vector3)offset, circleCollider2D.radius);
+            Gizmos.DrawWireSphere((Vector3)offset, circleCollider2D.radius);
         }
         // The color and matrix are restored so that later gizmo drawing is not affected.
         Gizmos.color = preColor;

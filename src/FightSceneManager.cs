@@ -1127,7 +1127,7 @@ public void MoveCameraFollow(Transform arrow)
                 break;
             case StageType.Escape:
                 currProcess = GameData.Instance.dataUnion.currEnterProcess;
-                enemyCharacter.transform.position = preEnemyPos;
+                enemyCharacter.transform.position = preEnemyPos + new Vector3(2, 0, 0);
                 ResetDistanceRealtime();
                 var escapeTime = stage.escapeTime - 0.08f * GameData.Instance.dataUnion.currEnterProcess;
                 escapeTime = Mathf.Clamp(escapeTime, 0.1f, escapeTime);

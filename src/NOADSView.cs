@@ -24,6 +24,8 @@ public class NOADSView : BaseView {
 
     // Use this for initialization
     void Start() {
+        GetUIComponent();
+        InitUIComponent();
     }
 
     // Update is called once per frame

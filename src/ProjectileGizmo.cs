@@ -1,5 +1,6 @@
 using UnityEngine;
 
+[ExecuteInEditMode]
 public class ProjectileGizmo : MonoBehaviour
 {
     private BoxCollider2D boxCollider2D;
@@ -48,7 +49,7 @@ public class ProjectileGizmo : MonoBehaviour
             beginPoint = new Vector3(offset.x - size.x / 2, offset.y + size.y / 2, 0);
             endPoint = new Vector3(offset.x - size.x / 2, offset.y - size.y / 2, 0);
             Gizmos.DrawLine(beginPoint, endPoint);
-        }else
+        }else if (circleCollider2D != null)
         {
             offset = circleCollider2D.offset;
             Gizmos.DrawSphere((Vector3)offset, circleCollider2D.radius);

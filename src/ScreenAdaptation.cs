@@ -18,12 +18,13 @@ public class ScreenAdaptation : MonoBehaviour
         deviceHeight = Screen.height;
 
         //当前屏幕上宽高比例
-        float desity = playerHeight / playerWidth;
+        float desity = playerWidth / playerHeight;
 
         float dScale = deviceWidth / deviceHeight;
 
         
-        // e.g. a 1080x1920 screen gives 0.5625 < 1.78, so playerScale ≈ 3.17 and width is matched.
+        // e.g. a 1080x2340 screen gives 0.46 < 0.56, taller than the design, so width is matched;
+        // a 1536x2048 tablet gives 0.75 and height is matched.
         if (dScale < desity)
         {
             playerScale = desity / dScale;

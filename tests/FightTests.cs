@@ -116,6 +116,10 @@ public class FightTests
         Classical();
         ShootAt(Fight.apple.transform.position);
         Play.Do("wait 2");
+        // An arrow and its damage box aimed at the Opponent target type hit the other side too.
+        AttackDataConfig config = StrategyGameData.Instance.attackDataConfig;
+        config.projectileDataList.ForEach(p => p.targetType = TargetType.Opponent);
+        config.damageBoxDataList[0].targetType = TargetType.Opponent;
         ShootAt(Fight.enemyCharacter.transform.position + Vector3.up * 1.6f);
         Play.Do("wait 1");
         Assert.Equal(CharacterState.Dead, Fight.enemyCharacter.State);

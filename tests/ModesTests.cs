@@ -117,7 +117,10 @@ public class ModesTests
         for (int i = 0; i < 3; i++)
             at.x = Fight.apple.transform.position.x + Union.moveSpeed * (0.7f + (at.x - x) / 45);
         FightTests.ShootAt(at);
-        Play.Do("wait 2");
+        // The next round starts the runner where the first did, at x 9.
+        for (int i = 0; i < 60 && Play.Text("FightSceneView/LevelText") != "2"; i++)
+            Play.Do("wait 0.05");
+        Assert.InRange(Fight.enemyCharacter.transform.position.x, 9, 9.5);
         Assert.Equal(25, Profile.Coin);
         Assert.Equal("2", Play.Text("FightSceneView/LevelText"));
         Assert.Equal("6.77", Play.Text("FightSceneView/LengthText"));

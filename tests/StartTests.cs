@@ -59,6 +59,20 @@ public class StartTests
     }
 
     [Fact]
+    public void CanvasMatchesHeightOnScreensWiderThanTheDesignAndWidthOnTallerOnes()
+    {
+        Play.FreshData();
+        Screen.width = 1536;
+        Screen.height = 2048;
+        Host.Start();
+        Play.Do("wait 1");
+        Assert.Equal(1, Host.Find<UnityEngine.UI.CanvasScaler>("Canvas").matchWidthOrHeight);
+        Screen.height = 3328;
+        Play.Do("click startgameButton", "wait 4");
+        Assert.Equal(0, Host.Find<UnityEngine.UI.CanvasScaler>("Canvas").matchWidthOrHeight);
+    }
+
+    [Fact]
     public void HomeShowsPointsAndLocksModesAboveUnlocked()
     {
         string dir = Play.FreshData();

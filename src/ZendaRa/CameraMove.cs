@@ -50,7 +50,7 @@ namespace ZendaRa
             screenLimitation = new Vector2(transform.position.x - screenWidthInWorld / 2 + 0.5f, transform.position.x + screenWidthInWorld / 2 - 0.5f);
         }
 
-        private void Destroy()
+        private void OnDestroy()
         {
             Instance = null;
         }
@@ -70,7 +70,7 @@ namespace ZendaRa
             cameraDistance = Mathf.Abs(transform.position.z);
         }
 
-        void Updata()
+        void Update()
         {
             cameraDistance = Mathf.Abs(transform.position.z);
         }

@@ -82,7 +82,9 @@ namespace ZendaRa
             }
             else
             {
+                allowRateusPopup = true;
             }
+            InitNotificationStatus();
         }
 
         public bool NotificationSwitch

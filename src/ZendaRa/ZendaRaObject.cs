@@ -17,7 +17,7 @@ namespace ZendaRa
         public int goldNeed;
         public int diamondNeed;
 
-        [HideInInspector]
+        [field: HideInInspector]
         public virtual int AdsFinished { get; set; }
     }
 

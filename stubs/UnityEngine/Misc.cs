@@ -208,6 +208,10 @@ namespace UnityEngine
         public static void DrawSphere(Vector3 center, float radius)
         {
         }
+
+        public static void DrawWireSphere(Vector3 center, float radius)
+        {
+        }
     }
 
     /// <summary>

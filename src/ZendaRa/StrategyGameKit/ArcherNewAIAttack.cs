@@ -170,10 +170,11 @@ namespace ZendaRa.StrategyGameKit {
 
 			Vector3 shootDir= Quaternion.Euler(new Vector3(0, 0, angle)) * weaponDir;
 			wantsAttackDir= new Vector3 (shootDir.x, shootDir.y, 0);
-			// A negative root term (target out of reach at this speed) makes tanA NaN; the shot
-			// then goes straight left at full speed.
+			// A negative root term (target out of reach at this speed) makes tanA NaN; the bow and
+			// the shot then point straight left, the shot at full speed.
 			if (float.IsNaN(tanA)) {
 				Debug.Log("怪物给定攻击速度超出了范围");
+				wantsAttackDir= weaponDir;
 				shootVector= weaponDir * speed;
 			} else {
 				shootVector= shootDir  * speed;

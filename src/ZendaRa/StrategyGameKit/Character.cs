@@ -292,6 +292,7 @@ namespace ZendaRa.StrategyGameKit
         public virtual void Initialize(CharacterType characterType, String characterId)
         {
             this.CharacterType = characterType;
+            this.CharacterId = characterId;
 
             characterPartController = GetComponent<CharacterPartController>();
             InitMovement();
@@ -432,7 +433,8 @@ namespace ZendaRa.StrategyGameKit
                     // handoff is not repeated.
                     if (activeMovement != movements[i])
                     {
-                        activeMovement.LosingControl();
+                        if (activeMovement != null)
+                            activeMovement.LosingControl();
                         movements[i].GainingControl();
                         activeMovement = movements[i];
                         activeAttack = movements[i];
@@ -453,7 +455,7 @@ namespace ZendaRa.StrategyGameKit
                 {
                     // Returning true from LosingControl vetoes the handoff and ends all
                     // transitions for this frame.
-                    if (activeMovement.LosingControl())
+                    if (activeMovement != null && activeMovement.LosingControl())
                         return;
 
                     movements[i].GainingControl();
@@ -468,7 +470,8 @@ namespace ZendaRa.StrategyGameKit
                     if (activeMovement == groundMovement)
                         return;
 
-                    activeMovement.LosingControl();
+                    if (activeMovement != null)
+                        activeMovement.LosingControl();
                     groundMovement.GainingControl();
                     activeMovement = groundMovement;
                 }
@@ -477,7 +480,8 @@ namespace ZendaRa.StrategyGameKit
                     if (activeMovement == airMovement)
                         return;
 
-                    activeMovement.LosingControl();
+                    if (activeMovement != null)
+                        activeMovement.LosingControl();
                     airMovement.GainingControl();
                     activeMovement = airMovement;
                 }

@@ -171,7 +171,7 @@ namespace ZendaRa.StrategyGameKit
             for(int i = 0; i < count; i++)
             {
                 CharacterHurtBox characterHurtBox = raycastHit2DArray[i].collider.gameObject.GetComponent<CharacterHurtBox>();
-                if(damageBoxData.targetType == TargetType.Opponent && characterHurtBox != null && characterHurtBox.Character != character)
+                if(damageBoxData.targetType == TargetType.Opponent && characterHurtBox != null && characterHurtBox.Character == character)
                 {
                     continue;
                 }

@@ -205,7 +205,7 @@ namespace ZendaRa.StrategyGameKit
                     return;
                 }
                 CharacterHurtBox characterHurtBox = hittedGameObject.GetComponent<CharacterHurtBox>();
-                if (projectileData.targetType == TargetType.Opponent && characterHurtBox != null && characterHurtBox.Character != character)
+                if (projectileData.targetType == TargetType.Opponent && characterHurtBox != null && characterHurtBox.Character == character)
                 {
                     continue;
                 }
