@@ -178,7 +178,7 @@ namespace ZendaRa.StrategyGameKit
 		/// Hits every UI element under the mouse position; on touch devices Unity maps the primary
 		/// touch to Input.mousePosition.
 		/// </summary>
-		private static List<RaycastResult> IsPointerOverUIObject()
+		private static List<RaycastResult> RaycastUIUnderPointer()
 		{
 			//实例化点击事件  
 			PointerEventData eventData = new PointerEventData(UnityEngine.EventSystems.EventSystem.current);
@@ -237,12 +237,11 @@ namespace ZendaRa.StrategyGameKit
 
 				switch (touch.phase) {
 				case TouchPhase.Began:
-					List<RaycastResult> result = IsPointerOverUIObject();
+					List<RaycastResult> result = RaycastUIUnderPointer();
 					// Only the topmost hit counts; a press that starts on a "Button"-tagged
 					// element leaves the whole Update, so no aim starts.
 					if (result.Count > 0) {
-						string tag = result [0].gameObject.tag;
-						if ("Button" == tag) {
+						if ("Button" == result [0].gameObject.tag) {
 							return;
 						}
 					}
@@ -376,11 +375,9 @@ namespace ZendaRa.StrategyGameKit
 			shootVector = touchDirInRightHandCoodinater.normalized * shootPower;
 
 			//标准化射击的力量
-			float forece = 1;
 			// Clamp to the weapon's force range; only length changes, not direction.
-			forece = Mathf.Clamp(shootVector.magnitude, (float)character.WeaponData.minForece, (float)character.WeaponData.maxForece);
-			Vector3 tempShootDir= shootVector.normalized;
-			shootVector = tempShootDir * forece;
+			float forece = Mathf.Clamp(shootVector.magnitude, character.WeaponData.minForece, character.WeaponData.maxForece);
+			shootVector = shootVector.normalized * forece;
 			force = shootVector.magnitude;
 
 			// Angle from shootVector to the right axis. Aims above 70° are pinned to 70° and aims
@@ -401,14 +398,14 @@ namespace ZendaRa.StrategyGameKit
 			//计算射击的的角度
 			shootAngle = Vector3.Angle (shootVector, Vector3.right);
 			shootAngle = shootVector.y > 0 ? shootAngle : -shootAngle;
-			float angle1= Vector3.Angle (shootVector, Vector3.right);
-			angle1 = shootVector.y >= 0 ? angle1 : -angle1;
+			float poseAngle= Vector3.Angle (shootVector, Vector3.right);
+			poseAngle = shootVector.y >= 0 ? poseAngle : -poseAngle;
 			// The body turns one sixth of the aim angle and the left arm 1.2 times it; e.g. 30°
 			// aim gives 5° body and 36° arm.
-			character.characterPartController.body.rotation= Quaternion.Euler(new Vector3(0, 0, angle1 / rotateRatio));
+			character.characterPartController.body.rotation= Quaternion.Euler(new Vector3(0, 0, poseAngle / rotateRatio));
 
 			character.characterPartController.leftArm.rotation =
-				Quaternion.Euler (new Vector3 (0, 0, angle1 * 1.2f));
+				Quaternion.Euler (new Vector3 (0, 0, poseAngle * 1.2f));
 
 			//计算右手的角度
 			Vector3 weaponStopPoint = character.characterPartController.weaponStopPos.position;

@@ -148,8 +148,7 @@ namespace ZendaRa.StrategyGameKit {
 			float preRand = UnityEngine.Random.Range(0, 100);
 			// A roll below precision (0–100) hits the aim point; otherwise the target is raised by
 			// 0.5–7.5 units, so misses always go high.
-			if ( preRand < precision) {
-			} else {
+			if ( preRand >= precision) {
 				int randIndex= UnityEngine.Random.Range(0, 2);
 				float randShift= UnityEngine.Random.Range(0.5f, 7.5f);
 				mainCharacterShoulderPositon += new Vector3 (0, randShift, 0);
@@ -166,7 +165,7 @@ namespace ZendaRa.StrategyGameKit {
 			float a= gravity * length / (2.0f * speed * speed);
 			float tanA= (1 - Mathf.Sqrt(1 - 4.0f * a * (a + height / length))) / (2.0f * a);
 
-			float angle= (180.0f / (Mathf.PI)) * Mathf.Atan(tanA);
+			float angle= Mathf.Rad2Deg * Mathf.Atan(tanA);
 
 			Vector3 shootDir= Quaternion.Euler(new Vector3(0, 0, angle)) * weaponDir;
 			wantsAttackDir= new Vector3 (shootDir.x, shootDir.y, 0);

@@ -125,13 +125,11 @@ namespace ZendaRa.StrategyGameKit {
 			character.FinishedAttack();
 		}
 
-		protected Vector3 ScreenToWorld (Vector3 tAxis) {
+		protected Vector3 ScreenToWorld (Vector3 screenPosition) {
 			// ScreenToWorldPoint needs z as distance from the camera; with z 0 a perspective
 			// camera returns its own position.
-			tAxis.z = CameraMove.Instance.CameraDistance;//务必设置与摄像机的距离
-			Vector3 wsPosition = CameraMove.Instance.MainCamera.ScreenToWorldPoint (tAxis);
-
-			return wsPosition;
+			screenPosition.z = CameraMove.Instance.CameraDistance;//务必设置与摄像机的距离
+			return CameraMove.Instance.MainCamera.ScreenToWorldPoint (screenPosition);
 		}
 
 		public bool IsAttacking()

@@ -199,7 +199,6 @@ namespace ZendaRa.StrategyGameKit
                     //投掷伤害的目标由该伤害的来源决定
                     if(projectileTarget == null || characterHurtBox.Character == projectileTarget)
                     {
-                        GameObject target = characterHurtBox.transform.gameObject;
                         damageInfo = new DamageInfo(this, damageCauserVelocity, projectileData, attackData);
 
                         characterHurtBox.Damage(damageInfo);
@@ -211,7 +210,6 @@ namespace ZendaRa.StrategyGameKit
                         return;
                     }
                 }
-                GameObject targetNoDestroy = characterHurtBox.transform.gameObject;
                 damageInfo = new DamageInfo(this, damageCauserVelocity, projectileData, attackData);
 
                 characterHurtBox.Damage(damageInfo);

@@ -289,10 +289,8 @@ namespace ZendaRa.StrategyGameKit
                 {
                     yield return new WaitForSeconds(damageBoxData.delayTime);
                 }
-                Vector3 basePosition = transform.position;
+                Vector3 colliderPosition = transform.position;
                 int direction = transform.localScale.x > 0 ? 1 : -1;
-
-                Vector3 colliderPosition = basePosition;
 
                 Singleton<ParticleManager>.Instance.PlayEffect(damageBoxData.effectId, colliderPosition, character.transform, direction, false);
 
