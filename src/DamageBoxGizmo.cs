@@ -65,7 +65,7 @@ public class DamageBoxGizmo : MonoBehaviour
         else if (circleCollider2D != null)
         {
             offset = circleCollider2D.offset;
-            Gizmos.DrawWireSphere((Vector3)offset, circleCollider2D.radius);
+            Gizmos.DrawWireSphere(offset, circleCollider2D.radius);
         }
         // The color and matrix are restored so that later gizmo drawing is not affected.
         Gizmos.color = preColor;

@@ -15,12 +15,9 @@ public class OpponentHurtbox : CharacterHurtBox
         info.CharacterPart = part;
         info.BoneName = gameObject.name;
 
-        float dmg = 0;
         // The float range includes both ends, and the cast truncates toward zero. With values 10
         // and 20 a roll of 14.7 gives 14.
-        int num = (int)UnityEngine.Random.Range(info.ProjectileData.attackValue, info.ProjectileData.attackValue2);
-
-        dmg = num;
+        float dmg = (int)UnityEngine.Random.Range(info.ProjectileData.attackValue, info.ProjectileData.attackValue2);
 
         string sound = string.Empty;
         // An unlisted modelAction leaves the sound empty, and it is still passed to PlayTone. Case

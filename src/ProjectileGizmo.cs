@@ -52,7 +52,7 @@ public class ProjectileGizmo : MonoBehaviour
         }else if (circleCollider2D != null)
         {
             offset = circleCollider2D.offset;
-            Gizmos.DrawSphere((Vector3)offset, circleCollider2D.radius);
+            Gizmos.DrawSphere(offset, circleCollider2D.radius);
         }
         Gizmos.color = preColor;
         Gizmos.matrix = mat;

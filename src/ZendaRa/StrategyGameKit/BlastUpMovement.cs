@@ -71,7 +71,7 @@ namespace ZendaRa.StrategyGameKit
 
         protected void MoveInY()
         {
-            if (character.Grounded == false ||
+            if (!character.Grounded ||
                 character.Velocity.y > 0)
             {
                 float deltaHeight = expectedJumpPeak - character.transform.position.y;
@@ -87,7 +87,7 @@ namespace ZendaRa.StrategyGameKit
                     {
                         av = 0.001f / TimeManager.FrameTime;
                     }
-                    character.SetVelocityY((float)(av));
+                    character.SetVelocityY(av);
                 }
                 else
                 {

@@ -37,7 +37,7 @@ namespace ZendaRa.StrategyGameKit
             deathWeapon.GetComponent<Rigidbody2D>().AddForce(new Vector2(-1000, -200));
             // The force is applied 5 units to the right of the weapon's center, which adds spin as
             // it flies.
-            deathWeapon.GetComponent<Rigidbody2D>().AddForceAtPosition(new Vector2(-300, 400), (Vector2)(deathWeapon.transform.position + new Vector3(5, 0, 0)));
+            deathWeapon.GetComponent<Rigidbody2D>().AddForceAtPosition(new Vector2(-300, 400), deathWeapon.transform.position + new Vector3(5, 0, 0));
 
             string boneName = "shenzi";
             // The ragdoll must be applied before SkeletonUtility-Root is looked up and its bones
@@ -51,10 +51,10 @@ namespace ZendaRa.StrategyGameKit
             from = new Vector3(from.x, ragdollRoot.Find("root/touying").position.y, from.z);
             ragdollRoot.Find("root/touying").DOMove(from + new Vector3(-3.8f, 0, 0), 1);
 
-            Collider2D[] components1 = character.transform.GetComponentsInChildren<Collider2D>();
-            for (int i = 0; i < components1.Length; i++)
+            Collider2D[] colliders = character.transform.GetComponentsInChildren<Collider2D>();
+            for (int i = 0; i < colliders.Length; i++)
             {
-                components1[i].gameObject.layer = LayerMask.NameToLayer("MajorCharacterDeath");
+                colliders[i].gameObject.layer = LayerMask.NameToLayer("MajorCharacterDeath");
             }
             character.transform.Find("skeleton/" + boneName).GetComponent<Rigidbody2D>().AddForce(new Vector2(-1, 1) * 8000);
         }

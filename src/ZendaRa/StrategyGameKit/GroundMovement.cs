@@ -30,7 +30,6 @@ namespace ZendaRa.StrategyGameKit
 
         public override bool DoMove()
         {
-            float dampenVelocity = 1.0f;
             return true;
         }
     }
