@@ -65,10 +65,10 @@ namespace ZendaRa
 
             // Play Games must be initialized and activated before Social.localUser.Authenticate,
             // so that Social calls go to Play Games.
-            PlayGamesClientConfiguration config2 = new PlayGamesClientConfiguration.Builder()
+            PlayGamesClientConfiguration playGamesConfig = new PlayGamesClientConfiguration.Builder()
             .EnableSavedGames()
             .Build();
-            PlayGamesPlatform.InitializeInstance(config2);
+            PlayGamesPlatform.InitializeInstance(playGamesConfig);
             PlayGamesPlatform.DebugLogEnabled = true;
             PlayGamesPlatform.Activate();
 
@@ -142,13 +142,11 @@ namespace ZendaRa
 
         public void SubmitScore(int score)
         {
-            string AndroidLeaderBoardkey = string.Empty;
-
-            AndroidLeaderBoardkey =  ZendaRaData.Instance.pluginManagerConfig.androidLeaderBoardKey;
+            string leaderBoardKey = ZendaRaData.Instance.pluginManagerConfig.androidLeaderBoardKey;
             // When the player is not signed in, the score is dropped with no log and no retry.
             if(Social.localUser.authenticated)
             {
-                Social.ReportScore(score,AndroidLeaderBoardkey, (bool success) => {
+                Social.ReportScore(score,leaderBoardKey, (bool success) => {
                     if(success) {
                         Debug.Log("Update Score Success");
                     }

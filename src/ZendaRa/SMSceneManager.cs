@@ -55,9 +55,8 @@ namespace ZendaRa {
 				return;
 			}
 
-			var scene = ZendaRaData.Instance.sceneTransitionConfig.sceneTransitionDictionary [targetSceneName];
-			var scenePath = scene.transitionPrefabPath;
-			LoadScreen (targetSceneName,scenePath);
+			var transition = ZendaRaData.Instance.sceneTransitionConfig.sceneTransitionDictionary [targetSceneName];
+			LoadScreen (targetSceneName,transition.transitionPrefabPath);
 
 			// This is reached even when the overload below returns early on an empty prefab path.
 			// If the overload throws instead, this is skipped.
@@ -79,7 +78,7 @@ namespace ZendaRa {
 				throw new ArgumentException("no transition prefab found at path " + transitionPrefab);
 			}
 
-			GameObject transition = MonoBehaviour.Instantiate(transPrefab) as GameObject;
+			GameObject transition = MonoBehaviour.Instantiate(transPrefab);
 			SMTransition trans_comp = transition.GetComponent<SMTransition>();
 			if (trans_comp == null) 
 			{

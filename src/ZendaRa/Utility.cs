@@ -51,9 +51,9 @@ namespace ZendaRa
 
             // GetComponentInChildren includes the root itself and returns only the first active
             // match, so this may be the same Button as above.
-            Button btn1 = button.GetComponentInChildren<Button>();
-            if (btn1 != null)
-                btn1.enabled = enable;
+            Button childButton = button.GetComponentInChildren<Button>();
+            if (childButton != null)
+                childButton.enabled = enable;
         }
 
         public static void RateUs()
@@ -75,21 +75,21 @@ namespace ZendaRa
             // Android only, through JNI. This shares the store link as plain text through
             // ACTION_SEND, with no chooser.
             AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaClass intentObject = new AndroidJavaClass("android.content.Intent");
+            AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
             AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
             AndroidJavaClass environmentClass = new AndroidJavaClass("android.os.Environment");
 
             AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject extraStraing = new AndroidJavaObject("java.lang.String", "text/plain");
+            AndroidJavaObject mimeType = new AndroidJavaObject("java.lang.String", "text/plain");
 
             AndroidJavaObject extraText = new AndroidJavaObject("java.lang.String", "https://play.google.com/store/apps/details?id=" +Application.identifier);
 
-            AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent", intentObject.GetStatic<AndroidJavaObject>("ACTION_SEND"));
+            AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent", intentClass.GetStatic<AndroidJavaObject>("ACTION_SEND"));
 
             // setType and putExtra return the Intent, which is why the generic Call is used.
-            intent.Call<AndroidJavaObject>("setType", extraStraing);
+            intent.Call<AndroidJavaObject>("setType", mimeType);
 
-            intent.Call<AndroidJavaObject>("putExtra", intentObject.GetStatic<AndroidJavaObject>("EXTRA_TEXT"), extraText);
+            intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<AndroidJavaObject>("EXTRA_TEXT"), extraText);
 
             currentActivity.Call("startActivity", intent);
         }
@@ -242,8 +242,7 @@ namespace ZendaRa
                 return null;
             }
 
-            T component = null;
-            component = go.GetComponent<T>();
+            T component = go.GetComponent<T>();
             if (component == null)
             {
                 Debug.LogError(string.Format("Can not GetComponent {0} GameObject is {1} ", typeof(T), name));
@@ -262,9 +261,7 @@ namespace ZendaRa
                 return null;
             }
 
-            T component = null;
-
-            component = go.GetComponent<T>();
+            T component = go.GetComponent<T>();
             if (component == null)
             {
                 // A component is added only when the child exists. A missing child returns null
@@ -290,14 +287,14 @@ namespace ZendaRa
                 return from;
             }
             Transform fromTrans = from.transform;
-            int length = (int)fromTrans.childCount;
+            int length = fromTrans.childCount;
             for (int i = 0; i < length; ++i)
             {
-                Transform go = fromTrans.GetChild(i);
-                GameObject temp = FindChildByName(go.gameObject, name);
-                if (temp != null)
+                Transform child = fromTrans.GetChild(i);
+                GameObject found = FindChildByName(child.gameObject, name);
+                if (found != null)
                 {
-                    return temp;
+                    return found;
                 }
             }
             return null;

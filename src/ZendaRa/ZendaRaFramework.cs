@@ -37,8 +37,8 @@ namespace ZendaRa
         {
             if (Instance == null)
             {
-                var mgrGameFramework = Resources.Load<GameObject>(path);
-                var newObj = Instantiate(mgrGameFramework);
+                var frameworkPrefab = Resources.Load<GameObject>(path);
+                var newObj = Instantiate(frameworkPrefab);
                 DontDestroyOnLoad(newObj);
                 return newObj.GetComponent<ZendaRaFramework>();
             }
@@ -116,7 +116,7 @@ namespace ZendaRa
             }
             else
             {
-                notificationSwitch = PlayerPrefs.GetInt("notification") == 0 ? false : true;
+                notificationSwitch = PlayerPrefs.GetInt("notification") != 0;
             }
         }
 
@@ -129,7 +129,7 @@ namespace ZendaRa
             }
         }
 
-        public bool WWWTimeIsDown()
+        public bool WWWTimeIsDone()
         {
             if (this.wwwTime != null)
             {
@@ -142,10 +142,10 @@ namespace ZendaRa
         {
             foreach (var path in gameDataToLoad)
             {
-                ResourceRequest wsoLoadingFuture = Resources.LoadAsync(path);
-                yield return wsoLoadingFuture;
-                var wso = wsoLoadingFuture.asset as XJScriptableObject;
-                wso.Init();
+                ResourceRequest loadRequest = Resources.LoadAsync(path);
+                yield return loadRequest;
+                var dataAsset = loadRequest.asset as XJScriptableObject;
+                dataAsset.Init();
             }
 
             Resources.UnloadUnusedAssets();
