@@ -136,19 +136,19 @@ public class BuyCoinView : BaseView
                 // Coins are credited before the animation starts, so the balance does not depend
                 // on the coroutine finishing.
                 GameData.Instance.profileData.Coin += coinDataList[0].coinNum;
-                ParticleStartPositon = transform.Find("Bg/BuyCoin1/Image").gameObject.transform.position;
+                ParticleStartPositon = transform.Find("Bg/BuyCoin1/Image").position;
                 StartCoroutine(ParticleCoin());
             }
             else if (eventArgs.iapProductId == dic[coinDataList[1].iapProductId].id)
             {
                 GameData.Instance.profileData.Coin += coinDataList[1].coinNum;
-                ParticleStartPositon = transform.Find("Bg/BuyCoin2/Image").gameObject.transform.position;
+                ParticleStartPositon = transform.Find("Bg/BuyCoin2/Image").position;
                 StartCoroutine(ParticleCoin());
             }
             else if (eventArgs.iapProductId == dic[coinDataList[2].iapProductId].id)
             {
                 GameData.Instance.profileData.Coin += coinDataList[2].coinNum;
-                ParticleStartPositon = transform.Find("Bg/BuyCoin3/Image").gameObject.transform.position;
+                ParticleStartPositon = transform.Find("Bg/BuyCoin3/Image").position;
                 StartCoroutine(ParticleCoin());
             }
         }
@@ -177,12 +177,12 @@ public class BuyCoinView : BaseView
             // Each finished coin goes back to the pool rather than being destroyed.
             tweener.OnComplete(() =>
             {
-                DestroyObj(particle);
+                ReturnToPool(particle);
             });
         }
     }
 
-    private void DestroyObj(GameObject obj)
+    private void ReturnToPool(GameObject obj)
     {
         ResourceManager.Instance.ReturnObjectToPool(obj);
     }

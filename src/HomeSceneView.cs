@@ -151,10 +151,10 @@ public class HomeSceneView : BaseView
     private void ToFightScene()
     {
         AudioManager.Instance.PlayTone("ButtonClick");
-        Button obj = EventSystem.current.currentSelectedGameObject.GetComponent<Button>();
+        Button clickedButton = EventSystem.current.currentSelectedGameObject.GetComponent<Button>();
         // The game mode is the clicked button's position in the list. The child order under
         // "Modes" must therefore match the GameMode order.
-        int index = Modes_Button_List.IndexOf(obj);
+        int index = Modes_Button_List.IndexOf(clickedButton);
         SMSceneManager.Instance.LoadScreen("FightGame");
         GameData.Instance.gameMode = (GameMode)index;
     }

@@ -6,8 +6,7 @@ public static class MONOExtraFunc  {
     /// throw.
     /// </summary>
     public static T findCompontInChild<T>(this Transform transform, string path) {
-        var temp = transform.Find(path);
-        return temp.GetComponent<T>();
+        return transform.Find(path).GetComponent<T>();
     } 
 
     /// <summary>

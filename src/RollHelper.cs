@@ -10,7 +10,7 @@ public class RollHelper : MonoBehaviour {
 	/// 位移量
 	/// </summary>
 	public int shift;
-	private float oneDecLineSpacing;
+	private float inverseItemSpacing;
 	public int containsItem;
 
 
@@ -38,15 +38,12 @@ public class RollHelper : MonoBehaviour {
 	void CharacterMul() {
 		// index must stay below ShopView's character count before the array is touched.
 		if (index < ShopView.instance.containCharacter) {
-			Vector3 tempVec = ShopView.instance.character_GameObjs[index].transform.localScale;
-
 			// Offset from the slot centre measured in slots: with itemSpacing 200 and an offset of
 			// 50, rate = 0.75 and the scale becomes 1.375. Lerp clamps rate, so at a full slot
 			// away or more the scale stays 1.
-			rate = 1 - Mathf.Abs((anchoredPosition.x - (index * -1 * itemSpacing + shift)) * oneDecLineSpacing);
+			rate = 1 - Mathf.Abs((anchoredPosition.x - (index * -1 * itemSpacing + shift)) * inverseItemSpacing);
 
-			tempVec = Vector3.Lerp(Vector3.one, Vector3.one * 1.5f, rate);
-			ShopView.instance.character_GameObjs[index].transform.localScale = tempVec;
+			ShopView.instance.character_GameObjs[index].transform.localScale = Vector3.Lerp(Vector3.one, Vector3.one * 1.5f, rate);
 
 			// Neighbours are reset to 1 so only the current slot stays enlarged.
 			if (index > 0)
@@ -91,7 +88,7 @@ public class RollHelper : MonoBehaviour {
 		itemSpacing = containerWidth / containsItem;
 
 		// Reciprocal of itemSpacing (0.005 in that example), used to turn a distance into slots.
-		oneDecLineSpacing = containsItem / containerWidth;
+		inverseItemSpacing = containsItem / containerWidth;
 	}
 	
 

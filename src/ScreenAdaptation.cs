@@ -8,26 +8,23 @@ public class ScreenAdaptation : MonoBehaviour
         float playerHeight = 1370;
         float playerWidth = 768;
 
-        float deviceWidth = 0;
-        float deviceHeight = 0;
-
         float playerScale = 0;
 
         //当前设备的高宽
-        deviceWidth = Screen.width;
-        deviceHeight = Screen.height;
+        float deviceWidth = Screen.width;
+        float deviceHeight = Screen.height;
 
         //当前屏幕上宽高比例
-        float desity = playerWidth / playerHeight;
+        float designAspect = playerWidth / playerHeight;
 
-        float dScale = deviceWidth / deviceHeight;
+        float deviceAspect = deviceWidth / deviceHeight;
 
         
         // e.g. a 1080x2340 screen gives 0.46 < 0.56, taller than the design, so width is matched;
         // a 1536x2048 tablet gives 0.75 and height is matched.
-        if (dScale < desity)
+        if (deviceAspect < designAspect)
         {
-            playerScale = desity / dScale;
+            playerScale = designAspect / deviceAspect;
         }
 
         CanvasScaler canvasScaler = transform.GetComponent<CanvasScaler>();

@@ -54,10 +54,10 @@ public class ShopView : BaseView
         {
             instance = this;
         }
-        GameObject adsAndCoinDisplay_ = GameObject.Instantiate(adsAndCoinDisplay);
+        GameObject adsAndCoinDisplayInstance = GameObject.Instantiate(adsAndCoinDisplay);
         // Unity appends "(Clone)" to instantiated names, and this restores the prefab's name.
-        adsAndCoinDisplay_.name = adsAndCoinDisplay.name;
-        adsAndCoinDisplay_.transform.SetParent(transform);
+        adsAndCoinDisplayInstance.name = adsAndCoinDisplay.name;
+        adsAndCoinDisplayInstance.transform.SetParent(transform);
     }
 
     private void Start()
@@ -131,16 +131,16 @@ public class ShopView : BaseView
 
     private void InitCharactersButtons()
     {
-        GameObject characterBtnTmp = Character_Root_GameObj.transform.Find("Mask/RootList/Character").gameObject;
+        GameObject characterButtonTemplate = Character_Root_GameObj.transform.Find("Mask/RootList/Character").gameObject;
         // Makes containCharacter+1 clones of the template. With 5 characters, RootList ends up
         // with 7 children: the template plus 6 clones. The last clone is hidden and dropped from
         // the list.
         for (int i = 0; i <= containCharacter; i++)
         {
-            GameObject characterBtnTmp_ = GameObject.Instantiate(characterBtnTmp, Character_Root_GameObj.transform.Find("Mask/RootList"), false);
-            character_GameObjs.Add(characterBtnTmp_);
+            GameObject characterButton = GameObject.Instantiate(characterButtonTemplate, Character_Root_GameObj.transform.Find("Mask/RootList"), false);
+            character_GameObjs.Add(characterButton);
         }
-        characterBtnTmp.transform.GetChild(0).gameObject.SetActive(false);
+        characterButtonTemplate.transform.GetChild(0).gameObject.SetActive(false);
         character_GameObjs[containCharacter].transform.GetChild(0).gameObject.SetActive(false);
 
         character_GameObjs.RemoveAt(containCharacter);
@@ -154,7 +154,7 @@ public class ShopView : BaseView
         if (GameData.Instance.npcDataList[CurrentSelectCharacter].Own)
         {
             EQUIP.SetActive(true);
-            EQUIP.GetComponent<Button>().interactable = CurrentEquipCharacter == CurrentSelectCharacter ? false : true;
+            EQUIP.GetComponent<Button>().interactable = CurrentEquipCharacter != CurrentSelectCharacter;
             ADS_BUY.SetActive(false);
             COIN_BUY.SetActive(false);
         }
