@@ -170,23 +170,23 @@ public class FightSceneManager : MonoBehaviour
         switch (GameData.Instance.gameMode)
         {
             case GameMode.Classical:
-                stage = GameData.Instance.stageDataDictionary["" + 101];
+                stage = GameData.Instance.stageDataDictionary["101"];
                 GameData.Instance.dataUnion.isPlayerStart = true;
                 break;
             case GameMode.Move:
-                stage = GameData.Instance.stageDataDictionary["" + 102];
+                stage = GameData.Instance.stageDataDictionary["102"];
                 GameData.Instance.dataUnion.isPlayerStart = true;
                 break;
             case GameMode.Obstacle:
-                stage = GameData.Instance.stageDataDictionary["" + 103];
+                stage = GameData.Instance.stageDataDictionary["103"];
                 GameData.Instance.dataUnion.isPlayerStart = true;
                 break;
             case GameMode.Escape:
-                stage = GameData.Instance.stageDataDictionary["" + 104];
+                stage = GameData.Instance.stageDataDictionary["104"];
                 GameData.Instance.dataUnion.isPlayerStart = true;
                 break;
             case GameMode.Duel:
-                stage = GameData.Instance.stageDataDictionary["" + 105];
+                stage = GameData.Instance.stageDataDictionary["105"];
                 GameData.Instance.dataUnion.duelState.state = DuelStateEnum.PlayerReady;
                 break;
         }
@@ -259,13 +259,12 @@ public class FightSceneManager : MonoBehaviour
 
         // Aspect is clamped between 4:3 and 16:9 and mapped to 0..1; base size goes from 8.3 at
         // 4:3 down to 6.0 at 16:9, so both framings show a similar width.
-        var a = sceneCamera.aspect;
-        var b = 4 / 3.0f;
-        var c = 16 / 9.0f;
-        a = Mathf.Clamp(a, b, c);
-        var deltaAspect = (a - b) / (c - b);
-        var preSize = 8.3f + (-2.3f) * deltaAspect;
-        orgSize = preSize;
+        var aspect = sceneCamera.aspect;
+        var minAspect = 4 / 3.0f;
+        var maxAspect = 16 / 9.0f;
+        aspect = Mathf.Clamp(aspect, minAspect, maxAspect);
+        var deltaAspect = (aspect - minAspect) / (maxAspect - minAspect);
+        orgSize = 8.3f + (-2.3f) * deltaAspect;
         orgMiddleHalfLength = 8;
         isStartGame = true;
 
@@ -317,36 +316,36 @@ public class FightSceneManager : MonoBehaviour
             attackPower = 100;
         }
 
-        mainCharacter.Attacks.maxPowerScale = (int)(attackPower + powerAdd) * 3;
+        mainCharacter.Attacks.maxPowerScale = (attackPower + powerAdd) * 3;
     }
 
     public void ResetDistance()
     {
         // Move mode keeps the player and camera at the round 0 distance; currProcess is zeroed
         // only for this calculation and restored at the end.
-        int ppcurrProcess = currProcess;
+        int savedProcess = currProcess;
         if (gameMode == GameMode.Move)
         {
             currProcess = 0;
         }
        
-        var maincPosx = 134;
-        var maincNegx = 9;
+        var round100PlayerOffsetX = 134;
+        var startPlayerOffsetX = 9;
         // Player x moves left linearly with the round: -9 at round 0, and -9 - 100 * 250 / 200 =
         // -134 at round 100, with no cap beyond that.
-        var maincPos_px = -maincNegx + (-currProcess * (maincPosx - maincNegx) * 2 / 200.0f);
-        mainCharacterPos = new Vector3(maincPos_px, mainCharacter.transform.position.y, mainCharacter.transform.position.z);
+        var playerX = -startPlayerOffsetX + (-currProcess * (round100PlayerOffsetX - startPlayerOffsetX) * 2 / 200.0f);
+        mainCharacterPos = new Vector3(playerX, mainCharacter.transform.position.y, mainCharacter.transform.position.z);
         mainCharacter.transform.DOMove(mainCharacterPos, 0.15f);
 
-        var cameraPosx = 85;
+        var maxCameraSize = 85;
 
         sceneCamera = Camera.allCameras [1];
 
-        var a = sceneCamera.aspect;
-        var b = 4 / 3.0f;
-        var c = 16 / 9.0f;
-        a = Mathf.Clamp(a, b, c);
-        var deltaAspect = (a - b) / (c - b);
+        var aspect = sceneCamera.aspect;
+        var minAspect = 4 / 3.0f;
+        var maxAspect = 16 / 9.0f;
+        aspect = Mathf.Clamp(aspect, minAspect, maxAspect);
+        var deltaAspect = (aspect - minAspect) / (maxAspect - minAspect);
         var preSize = 8.3f + (-2.3f) * deltaAspect;
 
         orgSize = preSize;
@@ -364,18 +363,18 @@ public class FightSceneManager : MonoBehaviour
                 case GameMode.Obstacle:
                     // Raises the camera 0.393 units per round so the taller view stays above the
                     // ground; at round 0 it is 0.
-                    sceneCamera.transform.DOMoveY((0.393f * (currProcess + 1) - 0.393f), 0.15f);
+                    sceneCamera.transform.DOMoveY(0.393f * (currProcess + 1) - 0.393f, 0.15f);
                   
                     break;
             }
             // Camera size rises linearly from the aspect-based base size toward 85 over 200
             // rounds; for example, with base 6 at round 100 it is 6 + 100 * 79 / 200 = 45.5.
-            currSize = preSize + currProcess * (cameraPosx - preSize) / 200;
+            currSize = preSize + currProcess * (maxCameraSize - preSize) / 200;
 
             DOTween.To(() => sceneCamera.orthographicSize, x => sceneCamera.orthographicSize = x, currSize, 0.15f);
         }
 
-        currProcess = ppcurrProcess;
+        currProcess = savedProcess;
     }
 
     public void ResetDistanceRealtime()
@@ -472,7 +471,7 @@ public class FightSceneManager : MonoBehaviour
                 var maxMag = (enemyCharacter.transform.position - mainCharacter.transform.position).magnitude;
                 var deltaMag = Mathf.Clamp(mag / maxMag, 0, 1);
 
-                DOTween.To(() => sceneCamera.orthographicSize, x => sceneCamera.orthographicSize = x, Mathf.Clamp((orgSize + (currSize - orgSize) * deltaMag), orgPos, currSize), speed / 10);
+                DOTween.To(() => sceneCamera.orthographicSize, x => sceneCamera.orthographicSize = x, Mathf.Clamp(orgSize + (currSize - orgSize) * deltaMag, orgPos, currSize), speed / 10);
 
                 sceneCamera.transform.DOMove(new Vector3(tmidx, Mathf.Clamp(sceneCamera.orthographicSize - orgSize, 0, sceneCamera.orthographicSize - orgSize), sceneCamera.transform.position.z), speed / 10);            
             }
@@ -507,7 +506,6 @@ public void MoveCameraFollow(Transform arrow)
                             if(rgd != null)
                             {   
                                sceneCamera.orthographicSize = Mathf.Lerp(sceneCamera.orthographicSize, Mathf.Clamp(rgd.velocity.magnitude, rgd.velocity.magnitude, 25), Time.deltaTime * returnSpeed);
-                               var speed = 0.5f;
                                 sceneCamera.transform.position = Vector3.Lerp(sceneCamera.transform.position, new Vector3(arrow.position.x, Mathf.Clamp(sceneCamera.orthographicSize - orgSize, 0, sceneCamera.orthographicSize - orgSize), sceneCamera.transform.position.z), Time.deltaTime * returnSpeed);
 
                                 sceneCamera.transform.position = new Vector3(sceneCamera.transform.position.x, 0, sceneCamera.transform.position.z );
@@ -531,7 +529,6 @@ public void MoveCameraFollow(Transform arrow)
                             if(rgd != null)
                             {   
                                sceneCamera.orthographicSize = Mathf.Lerp(sceneCamera.orthographicSize, Mathf.Clamp(rgd.velocity.magnitude, rgd.velocity.magnitude, 25), Time.deltaTime * returnSpeed);
-                               var speed = 0.5f;
                                 sceneCamera.transform.position = Vector3.Lerp(sceneCamera.transform.position, new Vector3(arrow.position.x, Mathf.Clamp(sceneCamera.orthographicSize - orgSize, 0, sceneCamera.orthographicSize - orgSize), sceneCamera.transform.position.z), Time.deltaTime * returnSpeed);
                                 sceneCamera.transform.position = new Vector3(sceneCamera.transform.position.x, 0 , sceneCamera.transform.position.z );
                             }
@@ -635,7 +632,7 @@ public void MoveCameraFollow(Transform arrow)
                                 enemyMoveSpeed = 13;
                                 var escapeTime = stage.escapeTime - 0.08f * GameData.Instance.dataUnion.currEnterProcess;
                                 escapeTime = Mathf.Clamp(escapeTime, 0.1f, escapeTime);
-                                enemyCharacter.transform.position = enemyCharacter.transform.position + new Vector3(dir * ((enemyMoveSpeed) / escapeTime) * Time.deltaTime, 0, 0);
+                                enemyCharacter.transform.position = enemyCharacter.transform.position + new Vector3(dir * (enemyMoveSpeed / escapeTime) * Time.deltaTime, 0, 0);
                                 
                             }
                            
@@ -653,14 +650,14 @@ public void MoveCameraFollow(Transform arrow)
 
     void CreatePlayer(string characterId, Vector3 position)
     {
-        var character = Resources.Load("Prefab/Character/player") as GameObject;
-        var instance = GameObject.Instantiate(character);
+        var prefab = Resources.Load("Prefab/Character/player") as GameObject;
+        var instance = GameObject.Instantiate(prefab);
         instance.transform.localScale = Vector3.one;
-        var chact = instance.GetComponent<Character>();
-        chact.Initialize(CharacterType.Player, "0");
+        var character = instance.GetComponent<Character>();
+        character.Initialize(CharacterType.Player, "0");
         instance.transform.position = position;
-        GameData.Instance.dataUnion.mainCharacter = chact;
-        this.mainCharacter = chact;
+        GameData.Instance.dataUnion.mainCharacter = character;
+        this.mainCharacter = character;
 
         switch (gameMode)
         {
@@ -676,15 +673,15 @@ public void MoveCameraFollow(Transform arrow)
 
     Character CreateOpponent(string characterId, Vector3 position, int layer = 0, CharacterType type = CharacterType.Opponent)
     {
-        var character = Resources.Load("Prefab/Character/opponent" + GameData.Instance.npcDataDictionary[characterId].modelAction) as GameObject;
-        var instance = GameObject.Instantiate(character);
+        var prefab = Resources.Load("Prefab/Character/opponent" + GameData.Instance.npcDataDictionary[characterId].modelAction) as GameObject;
+        var instance = GameObject.Instantiate(prefab);
         instance.transform.position = position;
-        var chact = instance.GetComponent<Character>();
+        var character = instance.GetComponent<Character>();
 
-        chact.Initialize(type, characterId);
-        GameData.Instance.dataUnion.enemyCharacter = chact;
+        character.Initialize(type, characterId);
+        GameData.Instance.dataUnion.enemyCharacter = character;
      
-        enemyCharacter = chact;
+        enemyCharacter = character;
 
         preEnemyPos = enemyCharacter.transform.position;
 
@@ -700,14 +697,14 @@ public void MoveCameraFollow(Transform arrow)
                 break;
         }
 
-        return chact;
+        return character;
     }
 
-    void CreateApple(Transform player, bool isPlayer = false, bool isFirst = false)
+    void CreateApple(Transform opponent, bool isPlayer = false, bool isFirst = false)
     {
-        var apple = Resources.Load("Prefab/Item/Apple") as GameObject;
-        var instance = GameObject.Instantiate(apple);
-        var specialh = 0.13f;
+        var applePrefab = Resources.Load("Prefab/Item/Apple") as GameObject;
+        var instance = GameObject.Instantiate(applePrefab);
+        var appleOffsetX = 0.13f;
         float heightDelta = 4.85f;
         var time = 0.2f;
         if (isPlayer)
@@ -718,34 +715,33 @@ public void MoveCameraFollow(Transform arrow)
         else
         {
             this.apple = instance;
-            var enemyapplepos = player.position + new Vector3(specialh, heightDelta + 3.0f, 0);
-            instance.transform.position = enemyapplepos;
+            instance.transform.position = opponent.position + new Vector3(appleOffsetX, heightDelta + 3.0f, 0);
         }
 
         switch (gameMode)
         {
             case GameMode.Classical:
                 
-                instance.transform.DOMoveY(player.position.y + heightDelta, time);
+                instance.transform.DOMoveY(opponent.position.y + heightDelta, time);
                 otherList.Add(instance);
                 break;
             case GameMode.Move:
-                instance.transform.position = player.position + new Vector3(specialh, heightDelta, 0);
-                instance.transform.SetParent(player.transform, true);
+                instance.transform.position = opponent.position + new Vector3(appleOffsetX, heightDelta, 0);
+                instance.transform.SetParent(opponent, true);
                 break;
             case GameMode.Obstacle:
-                instance.transform.DOMoveY(player.position.y + heightDelta, time);
+                instance.transform.DOMoveY(opponent.position.y + heightDelta, time);
                 otherList.Add(instance);
                 break;
             case GameMode.Escape:
-                instance.transform.position = player.position + new Vector3(specialh, heightDelta, 0);
-                instance.transform.SetParent(player.transform, true);
+                instance.transform.position = opponent.position + new Vector3(appleOffsetX, heightDelta, 0);
+                instance.transform.SetParent(opponent, true);
                 break;
             case GameMode.Duel:
 
                 if (isPlayer)
                 {
-                    instance.transform.DOMoveY(player.position.y + heightDelta, time);
+                    instance.transform.DOMoveY(opponent.position.y + heightDelta, time);
                     instance.transform.SetParent(mainCharacter.characterPartController.body, true);
                     var appleScr = instance.GetComponent<AppleScript>();
                     Debug.Log(appleScr.isPlayer);
@@ -757,12 +753,12 @@ public void MoveCameraFollow(Transform arrow)
                 }
                 else
                 {
-                    instance.transform.DOMoveY(player.position.y + heightDelta, time);
-                    instance.transform.SetParent(player.transform, true);
+                    instance.transform.DOMoveY(opponent.position.y + heightDelta, time);
+                    instance.transform.SetParent(opponent, true);
                     if(isFirst)
                     {
-                        apple = Resources.Load("Prefab/Item/Apple") as GameObject;
-                        instance = GameObject.Instantiate(apple);
+                        applePrefab = Resources.Load("Prefab/Item/Apple") as GameObject;
+                        instance = GameObject.Instantiate(applePrefab);
                         instance.transform.position = mainCharacter.characterPartController.head.position + new Vector3(0, 1.0f, 0);
 
                          var appleScr = instance.GetComponent<AppleScript>();
@@ -773,7 +769,7 @@ public void MoveCameraFollow(Transform arrow)
                             appleScr.isPlayer = true;
                         }
 
-                        instance.transform.DOMoveY(player.position.y + heightDelta, time);
+                        instance.transform.DOMoveY(opponent.position.y + heightDelta, time);
                         instance.transform.SetParent(mainCharacter.characterPartController.body, true);
                     }
                 }
@@ -802,64 +798,64 @@ public void MoveCameraFollow(Transform arrow)
         }
     }
 
-    void CreateWall(Transform player)
+    void CreateWall(Transform opponent)
     {
-        GameObject name = null;
+        GameObject prefab = null;
         GameObject instance = null;
         var wallHeight = 1.84f;
         switch (gameMode)
         {
             case GameMode.Classical:
-                name = Resources.Load("Prefab/Item/Classical/Wall") as GameObject;
-                instance = GameObject.Instantiate(name);
-                instance.transform.position = player.position + new Vector3(2.37f, wallHeight, 0);
+                prefab = Resources.Load("Prefab/Item/Classical/Wall") as GameObject;
+                instance = GameObject.Instantiate(prefab);
+                instance.transform.position = opponent.position + new Vector3(2.37f, wallHeight, 0);
                 otherList.Add(instance);
                 break;
             case GameMode.Move:
-                name = Resources.Load("Prefab/Item/Move/LongWall") as GameObject;
-                instance = GameObject.Instantiate(name);
-                instance.transform.position = player.position + new Vector3(2.0f, wallHeight + 2.62f, 0);
+                prefab = Resources.Load("Prefab/Item/Move/LongWall") as GameObject;
+                instance = GameObject.Instantiate(prefab);
+                instance.transform.position = opponent.position + new Vector3(2.0f, wallHeight + 2.62f, 0);
                 moveSpeed = instance.transform.Find("skeleton/Canvas/Text").GetComponent<Text>();
                 SetMoveSpeed();
                 otherList.Add(instance);
 
-                name = Resources.Load("Prefab/Item/Move/UpDown Machine") as GameObject;
-                instance = GameObject.Instantiate(name);
-                instance.transform.position = player.position + new Vector3(2.32f, wallHeight + 5.6f, 0);
+                prefab = Resources.Load("Prefab/Item/Move/UpDown Machine") as GameObject;
+                instance = GameObject.Instantiate(prefab);
+                instance.transform.position = opponent.position + new Vector3(2.32f, wallHeight + 5.6f, 0);
                 upDownMachine = instance.transform;
                 otherList.Add(instance);
 
 
-                name = Resources.Load("Prefab/Item/Move/Car") as GameObject;
-                instance = GameObject.Instantiate(name);
-                instance.transform.SetParent(player.transform, true);
-                instance.transform.localPosition = Vector3.zero + new Vector3(-1.75f, 0.28f, 0);
+                prefab = Resources.Load("Prefab/Item/Move/Car") as GameObject;
+                instance = GameObject.Instantiate(prefab);
+                instance.transform.SetParent(opponent, true);
+                instance.transform.localPosition = new Vector3(-1.75f, 0.28f, 0);
                 break;
             case GameMode.Obstacle:
-                name = Resources.Load("Prefab/Item/Obstacle/Wall") as GameObject;
-                instance = GameObject.Instantiate(name);
-                instance.transform.position = player.position + new Vector3(2.37f, wallHeight + 1.1f, 0);
+                prefab = Resources.Load("Prefab/Item/Obstacle/Wall") as GameObject;
+                instance = GameObject.Instantiate(prefab);
+                instance.transform.position = opponent.position + new Vector3(2.37f, wallHeight + 1.1f, 0);
                 otherList.Add(instance);
                 break;
             case GameMode.Escape:
-                name = Resources.Load("Prefab/Item/Escape/Wall") as GameObject;
-                instance = GameObject.Instantiate(name);
-                instance.transform.position = player.position + new Vector3(0.95f, wallHeight - 2.04f + 0.07f, 0);
-                instance.transform.SetParent(player.transform, true);
+                prefab = Resources.Load("Prefab/Item/Escape/Wall") as GameObject;
+                instance = GameObject.Instantiate(prefab);
+                instance.transform.position = opponent.position + new Vector3(0.95f, wallHeight - 2.04f + 0.07f, 0);
+                instance.transform.SetParent(opponent, true);
                 otherList.Add(instance);
 
 
-                name = Resources.Load("Prefab/Item/Escape/ConveyerBelt") as GameObject;
-                instance = GameObject.Instantiate(name);
-                instance.transform.position = player.position + new Vector3(7.21f, -wallHeight + 1.28f, 0);
+                prefab = Resources.Load("Prefab/Item/Escape/ConveyerBelt") as GameObject;
+                instance = GameObject.Instantiate(prefab);
+                instance.transform.position = opponent.position + new Vector3(7.21f, -wallHeight + 1.28f, 0);
                 otherList.Add(instance);
 
                 break;
             case GameMode.Duel:
-                name = Resources.Load("Prefab/Item/Duel/Wall") as GameObject;
-                instance = GameObject.Instantiate(name);
-                instance.transform.SetParent(player.transform, true);
-                instance.transform.position = player.position + new Vector3(2.0f, wallHeight, 0);
+                prefab = Resources.Load("Prefab/Item/Duel/Wall") as GameObject;
+                instance = GameObject.Instantiate(prefab);
+                instance.transform.SetParent(opponent, true);
+                instance.transform.position = opponent.position + new Vector3(2.0f, wallHeight, 0);
               
                 otherList.Add(instance);
 
@@ -872,8 +868,7 @@ public void MoveCameraFollow(Transform arrow)
         switch (gameMode)
         {
             case GameMode.Obstacle:
-                var stageObstacleHeight = stage.obstacleHeight;
-                GameObject name = null;
+                GameObject prefab = null;
                 GameObject instance = null;
                 var midX = 0.0f;
                 if (obstacles.Count == 0)
@@ -882,8 +877,8 @@ public void MoveCameraFollow(Transform arrow)
                     // obstacleHeight above the last, starting from the opponent's feet.
                     for (int i = 0; i < obstacleInitNum + GameData.Instance.dataUnion.currEnterProcess; i++)
                     {
-                        name = Resources.Load("Prefab/Item/Obstacle/Obstacle") as GameObject;
-                        instance = GameObject.Instantiate(name);
+                        prefab = Resources.Load("Prefab/Item/Obstacle/Obstacle") as GameObject;
+                        instance = GameObject.Instantiate(prefab);
                         midX = (mainCharacter.transform.position.x + enemyCharacter.transform.position.x) / 2;
                         instance.transform.position = new Vector3(midX, enemyCharacter.transform.position.y + i * obstacleHeight, instance.transform.position.z);
                         obstacles.Add(instance.transform);
@@ -1050,7 +1045,7 @@ public void MoveCameraFollow(Transform arrow)
     {
         isFinishGame = false;
         
-        GameObject name = null;
+        GameObject prefab = null;
         GameObject instance = null;
         switch (stage.stageType)
         {
@@ -1059,8 +1054,8 @@ public void MoveCameraFollow(Transform arrow)
                     currProcess = GameData.Instance.dataUnion.currEnterProcess;
                     if (itemsSceneList.Count <= Max_ItemScene )
                     {
-                        name = Resources.Load("Prefab/Scene/itemsScene1") as GameObject;
-                        instance = GameObject.Instantiate(name);
+                        prefab = Resources.Load("Prefab/Scene/itemsScene1") as GameObject;
+                        instance = GameObject.Instantiate(prefab);
                         instance.transform.SetParent(scene.transform,  true);
                         instance.transform.localScale = Vector3.one;
                         // Adds a backdrop strip 36 units to the left only while the list count is
@@ -1091,32 +1086,31 @@ public void MoveCameraFollow(Transform arrow)
                     {
                         if (obstacles [i] != null)
                         {
-                            var stageObstacleHeight = stage.obstacleHeight;
                             obstacles [i].position = new Vector3(midX, enemyCharacter.transform.position.y + i * obstacleHeight, obstacles [i].position.z);
                         }   
                     }
                     if (isNext)
                     {
-                        var name2 = Resources.Load("Prefab/Item/Obstacle/Obstacle") as GameObject;
-                        var instance2 = GameObject.Instantiate(name2);
+                        var obstaclePrefab = Resources.Load("Prefab/Item/Obstacle/Obstacle") as GameObject;
+                        var obstacle = GameObject.Instantiate(obstaclePrefab);
 
                         // New obstacle goes on top of the stack at index obstacleInitNum +
                         // currProcess - 1, which continues the spacing used by CreateObstacle.
                         var tmpY = enemyCharacter.transform.position.y + (obstacleInitNum + currProcess - 1) * obstacleHeight;
-                        instance2.transform.position = new Vector3(midX, tmpY, instance2.transform.position.z);
-                        var spine = instance2.GetComponentInChildren<SkeletonAnimation>();
+                        obstacle.transform.position = new Vector3(midX, tmpY, obstacle.transform.position.z);
+                        var spine = obstacle.GetComponentInChildren<SkeletonAnimation>();
                         if (spine != null)
                         {
                             spine.AnimationName = "animation";
 
                         }
-                        obstacles.Add(instance2.transform);
+                        obstacles.Add(obstacle.transform);
                     }
                 }
                 if (itemsSceneList.Count <= Max_ItemScene)
                 {
-                    name = Resources.Load("Prefab/Scene/itemsScene3") as GameObject;
-                    instance = GameObject.Instantiate(name);
+                    prefab = Resources.Load("Prefab/Scene/itemsScene3") as GameObject;
+                    instance = GameObject.Instantiate(prefab);
                     instance.transform.SetParent(scene.transform,  true);
                     instance.transform.localScale = Vector3.one;
                     instance.transform.position = scene.transform.position + new Vector3(-20 * (itemsSceneList.Count - 1), 0, 0);

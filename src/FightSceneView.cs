@@ -168,7 +168,7 @@ public class FightSceneView : BaseView
         base.InitOnce(context);
         GetUIComponents();
         InitUIComponents();
-        UpdateText(0, new System.EventArgs());
+        UpdateText(null, new System.EventArgs());
     }
 
     public override void OnEnter(BaseContext context)

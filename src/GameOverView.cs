@@ -92,7 +92,6 @@ public class GameOverView : BaseView
         ReturnMenu_Button_LOSE = findComponentInChildren<Button>("LOSEButtons/Menu_Button");
         ReturnMenu_Button_LOSE_VERSUSMODE = findComponentInChildren<Button>("LOSEButtons/Menu_Button_VersusMode");
 
-        WatchAds_Button = findComponentInChildren<Button>("LOSEButtons/Continue_Button");
         GetCoins_Text = findComponentInChildren<Text>("Icon_Gold/CoinText");
 
         specialText_1 = MONOExtraFunc.findCompontInChild<Transform>(transform, "TitleLose/SHOOTPEOPLE").gameObject;
@@ -209,7 +208,7 @@ public class GameOverView : BaseView
         var pathTransform = transform.Find(path);
         if (pathTransform == null)
         {
-            MonoBehaviour.print("sdfsdf");
+            print("sdfsdf");
         }
         return transform.Find(path).GetComponent<T>();
     }

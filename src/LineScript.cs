@@ -38,12 +38,12 @@ public class LineScript : MonoBehaviour
         for (int i = 0; i < pos_num; i++)
         {
             //生成线段
-            GameObject obj = GameObject.Instantiate(linePrefab);
-            obj.transform.SetParent(lines.transform, true);
+            GameObject point = GameObject.Instantiate(linePrefab);
+            point.transform.SetParent(lines.transform, true);
             lines.transform.SetParent(parent, true);
-            obj.SetActive(isShow);
+            point.SetActive(isShow);
             //控制点等于生成的线的transform，之后只需要更改线段的位置
-            controlPoints[i] = obj.transform;
+            controlPoints[i] = point.transform;
         }
         // Registered with the fight scene so the container is tracked there along with the scene's
         // other objects.
@@ -106,12 +106,12 @@ public class LineScript : MonoBehaviour
         for (int j = 0; j < pos_num; j++)
         {
             float time = Mathf.Clamp(v.magnitude * interval, minInterval, maxInterval) * j;
-            Vector3 gravit = Vector3.Dot(v, Vector3.up) * Vector3.up;
-            Vector3 velocity = Vector3.Dot(v, Vector3.right) * Vector3.right;
-            float pos_x_ = velocity.x * time;
+            Vector3 verticalVelocity = Vector3.Dot(v, Vector3.up) * Vector3.up;
+            Vector3 horizontalVelocity = Vector3.Dot(v, Vector3.right) * Vector3.right;
+            float pos_x_ = horizontalVelocity.x * time;
             // Vertical position is vy*t - 0.5*g*t*t. Gravity is zero when isUseGravity is false,
             // which gives a straight line.
-            float pos_y_ = gravit.y * time + 0.5f * gravity_ * time * time;
+            float pos_y_ = verticalVelocity.y * time + 0.5f * gravity_ * time * time;
             if (controlPoints != null)
             {
                 controlPoints[j].position = orgPos + new Vector3(pos_x_, pos_y_, 0);

@@ -102,7 +102,7 @@ public class PauseView : BaseView
         var pathTransform = transform.Find(path);
         if (pathTransform == null)
         {
-            MonoBehaviour.print("sdfsdf");
+            print("sdfsdf");
         }
         return transform.Find(path).GetComponent<T>();
     }

@@ -32,7 +32,7 @@ public class SMDoorTransition : SMPostRenderTransition {
 		// Canvas/loading/load, or Awake throws.
 		doorAnimator = transform.Find ("Canvas/men").GetComponent<Animator> ();
 		lodingObj = transform.Find ("Canvas/loading").gameObject;
-		loadTran = transform.Find ("Canvas/loading/load").transform;
+		loadTran = transform.Find ("Canvas/loading/load");
 
 		loadTran.RotateAround (Vector3.zero, Vector3.forward,360.0F);
 	}

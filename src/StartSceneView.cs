@@ -10,7 +10,7 @@ public class StartSceneView : MonoBehaviour
     private void Awake()
     {
         // Keeps the screen from dimming while the game runs.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         tipText = transform.Find("startSceneView/describe").GetComponent<Text>();
         startButton = transform.Find("startSceneView/startgameButton").GetComponent<Button>();
         // The start button is wired only after the framework reports SUCCESS.
