@@ -15,10 +15,10 @@ public class GameOverViewContext : BaseContext
 /// </summary>
 public class GameOverView : BaseView
 {
-    public GameObject specialText_1;
-    public GameObject specialText_2;
-    public GameObject specialText_3;
-    public GameObject specialText_4;
+    public GameObject shootPeopleTitle;
+    public GameObject peopleFallTitle;
+    public GameObject versusLoseTitle;
+    public GameObject eatAppleTitle;
     public Button ReturnMenu_Button_LOSE;
     public Button ReturnMenu_Button_LOSE_VERSUSMODE;
     public Button WatchAds_Button;
@@ -94,10 +94,10 @@ public class GameOverView : BaseView
 
         GetCoins_Text = findComponentInChildren<Text>("Icon_Gold/CoinText");
 
-        specialText_1 = MONOExtraFunc.findCompontInChild<Transform>(transform, "TitleLose/SHOOTPEOPLE").gameObject;
-        specialText_2 = MONOExtraFunc.findCompontInChild<Transform>(transform, "TitleLose/PEOPLEFALL").gameObject;
-        specialText_3 = MONOExtraFunc.findCompontInChild<Transform>(transform, "TitleLose/VERSUSLOSE").gameObject;
-        specialText_4 = MONOExtraFunc.findCompontInChild<Transform>(transform, "TitleLose/EATAPPLE").gameObject;
+        shootPeopleTitle = MONOExtraFunc.findCompontInChild<Transform>(transform, "TitleLose/SHOOTPEOPLE").gameObject;
+        peopleFallTitle = MONOExtraFunc.findCompontInChild<Transform>(transform, "TitleLose/PEOPLEFALL").gameObject;
+        versusLoseTitle = MONOExtraFunc.findCompontInChild<Transform>(transform, "TitleLose/VERSUSLOSE").gameObject;
+        eatAppleTitle = MONOExtraFunc.findCompontInChild<Transform>(transform, "TitleLose/EATAPPLE").gameObject;
     }
 
     void InitUIComponents()
@@ -108,28 +108,28 @@ public class GameOverView : BaseView
         switch (GameData.Instance.dataUnion.specialTrigger)
         {
             case 0:
-                specialText_1.SetActive(true);
-                specialText_2.SetActive(false);
-                specialText_3.SetActive(false);
-                specialText_4.SetActive(false);
+                shootPeopleTitle.SetActive(true);
+                peopleFallTitle.SetActive(false);
+                versusLoseTitle.SetActive(false);
+                eatAppleTitle.SetActive(false);
                 break;
             case 1:
-                specialText_1.SetActive(false);
-                specialText_2.SetActive(true);
-                specialText_3.SetActive(false);
-                specialText_4.SetActive(false);
+                shootPeopleTitle.SetActive(false);
+                peopleFallTitle.SetActive(true);
+                versusLoseTitle.SetActive(false);
+                eatAppleTitle.SetActive(false);
                 break;
             case 2:
-                specialText_1.SetActive(false);
-                specialText_2.SetActive(false);
-                specialText_3.SetActive(true);
-                specialText_4.SetActive(false);
+                shootPeopleTitle.SetActive(false);
+                peopleFallTitle.SetActive(false);
+                versusLoseTitle.SetActive(true);
+                eatAppleTitle.SetActive(false);
                 break;
             case 3:
-                specialText_1.SetActive(false);
-                specialText_2.SetActive(false);
-                specialText_3.SetActive(false);
-                specialText_4.SetActive(true);
+                shootPeopleTitle.SetActive(false);
+                peopleFallTitle.SetActive(false);
+                versusLoseTitle.SetActive(false);
+                eatAppleTitle.SetActive(true);
                 break;
             default:
                 break;

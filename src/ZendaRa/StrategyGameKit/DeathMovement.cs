@@ -45,7 +45,7 @@ namespace ZendaRa.StrategyGameKit
             character.transform.Find("skeleton").GetComponent<SkeletonRagdoll2D>().Apply();
             Transform ragdollRoot = character.transform.Find("skeleton/SkeletonUtility-Root");
             ragdollRoot.Find("root/touying").GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Override;
-            Vector3 from = character.transform.Find("skeleton/collider/" + boneName).transform.position;
+            Vector3 from = character.transform.Find("skeleton/collider/" + boneName).position;
             // Keeps touying at its own height and takes x and z from the shenzi collider, then
             // slides it 3.8 units left over 1 second.
             from = new Vector3(from.x, ragdollRoot.Find("root/touying").position.y, from.z);
